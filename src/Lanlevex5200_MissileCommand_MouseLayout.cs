@@ -1,0 +1,15 @@
+/// <summary>
+/// 5200 layout where the mouse stands in for the joystick and bit 32 fires.
+/// </summary>
+public class Lanlevex5200_MissileCommand_MouseLayout : UI_GameControlsLayout
+{
+    public Lanlevex5200_MissileCommand_MouseLayout()
+    {
+        // The -1 entry reads the mouse; Fire uses bit 32 with the keypad button type.
+        inputSources = new InputSource[]
+            {
+                new DigitalButtonInputSource(-1, "Move", "5200_Joystick", ButtonInfo.EmulatorButtonType.EMULATOR_BUTTON_USE_MOUSE_INPUT, "5200KeypadButton"),
+                new DigitalButtonInputSource(32, "Fire", "Paddle_Button", ButtonInfo.EmulatorButtonType.EMULATOR_BUTTON_TYPE_CONTROL, "5200KeypadButton")
+            };
+    }
+}
