@@ -169,11 +169,11 @@ public class AudioMenu : MonoBehaviour {
       OnClick(listButtonPanel.GetSelectedButtonName() + ":Right", listButtonPanel.GetSelectedButtonOrdinal());
       break;
     case UIAction.Down:
-      gc.audioManager.PlayUISound(GlobalAudioManager.UISounds.Menu_Move);
+      gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
       listButtonPanel.NextButton(false);
       break;
     case UIAction.Up:
-      gc.audioManager.PlayUISound(GlobalAudioManager.UISounds.Menu_Move);
+      gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
       listButtonPanel.PrevButton(false);
       break;
     }    
@@ -309,7 +309,7 @@ public class AudioMenu : MonoBehaviour {
       case "Back":
         // Back does nothing unless gd.cabinetSelect is set.
         if( gd.cabinetSelect != null ) {
-          gc.audioManager.PlayUISound(GlobalAudioManager.UISounds.Menu_Back);
+          gc.audioManager.PlayUISound(AudioManager.SOUND_Cancel);
           StoreOptions();
           // Options are stored before the hide animation so closing always persists the last
           // values.
@@ -326,7 +326,7 @@ public class AudioMenu : MonoBehaviour {
 
   private void OnHighlight(ButtonPanel panel, string buttonName)
   {
-    gc.audioManager.PlayUISound(GlobalAudioManager.UISounds.Menu_Move);
+    gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
   }
 
   // Handle clicks on the menu buttons
@@ -350,7 +350,7 @@ public class AudioMenu : MonoBehaviour {
         // either end stays silent.
         if( delta > 0 || audioItems[id].sliderValue != 0) {
           if (delta < 0 || audioItems[id].sliderValue < audioOptions[id].steps - 1) {
-            gc.audioManager.PlayUISound (GlobalAudioManager.UISounds.Menu_Select);
+            gc.audioManager.PlayUISound (AudioManager.SOUND_Accept);
           }
         }
         audioItems[id].sliderValue += delta;
@@ -369,10 +369,10 @@ public class AudioMenu : MonoBehaviour {
         break;
       }
     } else if ( buttonName.Contains ("Up") ) {
-      gc.audioManager.PlayUISound(GlobalAudioManager.UISounds.Menu_Move);
+      gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
       listButtonPanel.PrevButton(false);
     } else if ( buttonName.Contains ("Down") ) {
-      gc.audioManager.PlayUISound(GlobalAudioManager.UISounds.Menu_Move);
+      gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
       listButtonPanel.NextButton(false);
     }
   }

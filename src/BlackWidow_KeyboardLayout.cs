@@ -11,7 +11,7 @@ public class BlackWidow_KeyboardLayout:UI_GameControlsLayout
 		    new DigitalButtonInputSource(4,"1P START","Start_Button",ButtonInfo.EmulatorButtonType.EMULATOR_BUTTON_TYPE_CONSOLE),
 		    new DigitalButtonInputSource(8,"2P START","Start_Button",ButtonInfo.EmulatorButtonType.EMULATOR_BUTTON_TYPE_CONSOLE),
 			
-			new KeyboardToAnalogJoystickInputSource(),
+			new KeyboardToAnalogJoystickInputSource(null),
 			new KeyboardToAnalogJoystickFireInputSource(),
 		};
 	}

@@ -232,7 +232,7 @@ public class ButtonMappingManager : MonoBehaviour
 				// mapping with several bits fires on any one of them.
 				uint result = defaultAbstractButtonID & abstractButtons;
 
-				if ((result > 0) && (config_button_mapping[i].emulatorButtonType != ButtonInfo.EmulatorButtonType.EMULATOR_NONE))
+				if ((result > 0) && (config_button_mapping[i].emulatorButtonType != ButtonInfo.EmulatorButtonType.EMULATOR_BUTTON_TYPE_CONSOLE))
 				{
 					control = control | config_button_mapping[i].emulatorButtonID;					
                 }
@@ -443,7 +443,7 @@ public class ButtonMappingManager : MonoBehaviour
 				
 				// find keyboard input - there will not be two keys for the same command...						
 				bool keyboard = GetKey(defaultKeyboardKeyID);  // GetKey is our aggregating of Unity's GetKey and FOCAL's key inputs (the latter is for simulating gamepad buttons using a keyboard/mouse.
-				if (keyboard && (config_button_mapping[i].emulatorButtonType != ButtonInfo.EmulatorButtonType.EMULATOR_NONE))
+				if (keyboard && (config_button_mapping[i].emulatorButtonType != ButtonInfo.EmulatorButtonType.EMULATOR_BUTTON_TYPE_CONSOLE))
 				{
 					int control_code = config_button_mapping[i].emulatorButtonID;
 						
@@ -571,9 +571,9 @@ public class ButtonMappingManager : MonoBehaviour
 			{
 				uint defaultAbstractButtonID = 0;
 				
-				// Only EMULATOR_NONE entries are console switches here; all other types are
+				// Only console-type entries are console switches here; all other types are
 				// handled by GetEmulatorControls.
-				if (config_buttons[i].emulatorButtonType == ButtonInfo.EmulatorButtonType.EMULATOR_NONE)
+				if (config_buttons[i].emulatorButtonType == ButtonInfo.EmulatorButtonType.EMULATOR_BUTTON_TYPE_CONSOLE)
 				{				
 					// find gamepad input - there will not be two buttons for the same command...
 					if (config_buttons[i].playerRemappedControls)
@@ -612,7 +612,7 @@ public class ButtonMappingManager : MonoBehaviour
 
 			for (int i = 0; i < size_of_config_button_array; i++)
 			{
-				if (config_buttons[i].emulatorButtonType == ButtonInfo.EmulatorButtonType.EMULATOR_NONE)
+				if (config_buttons[i].emulatorButtonType == ButtonInfo.EmulatorButtonType.EMULATOR_BUTTON_TYPE_CONSOLE)
 				{
 					// find keyboard input - there will not be two keys for the same command...
 					KeyCode defaultKeyboardKeyID = (KeyCode)0;

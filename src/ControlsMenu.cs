@@ -378,7 +378,7 @@ public class ControlsMenu : MonoBehaviour
 
     void OnHighlight(ButtonPanel panel, string buttonName)
     {
-        gc.audioManager.PlayUISound(GameControl.UISounds.Select);
+        gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
     }
 
     /// <summary>
@@ -397,7 +397,7 @@ public class ControlsMenu : MonoBehaviour
         {
             case "Back":
                 {
-                    gc.audioManager.PlayUISound(GameControl.UISounds.Cancel);
+                    gc.audioManager.PlayUISound(AudioManager.SOUND_Cancel);
 
                     // Saves before the hide starts, so edits made just before Back are not lost.
                     StoreControls();
@@ -411,7 +411,7 @@ public class ControlsMenu : MonoBehaviour
                 }
             case "Default":
                 {
-                    gc.audioManager.PlayUISound(GameControl.UISounds.Accept);
+                    gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 
                     ResetControlsToDefault();
 
@@ -420,7 +420,7 @@ public class ControlsMenu : MonoBehaviour
 
             case "P1":
                 {
-                    gc.audioManager.PlayUISound(GameControl.UISounds.NavButton);
+                    gc.audioManager.PlayUISound(AudioManager.SOUND_Radio);
 
                     // Stores the outgoing player's assignments before playerSelected changes.
                     // Otherwise they would be saved under the new player.
@@ -436,7 +436,7 @@ public class ControlsMenu : MonoBehaviour
                 }
             case "P2":
                 {
-                    gc.audioManager.PlayUISound(GameControl.UISounds.NavButton);
+                    gc.audioManager.PlayUISound(AudioManager.SOUND_Radio);
 
                     StoreControls();
                     playerSelected = 1;
@@ -449,7 +449,7 @@ public class ControlsMenu : MonoBehaviour
                 }
             case "P3":
                 {
-                    gc.audioManager.PlayUISound(GameControl.UISounds.NavButton);
+                    gc.audioManager.PlayUISound(AudioManager.SOUND_Radio);
 
                     StoreControls();
                     playerSelected = 2;
@@ -462,7 +462,7 @@ public class ControlsMenu : MonoBehaviour
                 }
             case "P4":
                 {
-                    gc.audioManager.PlayUISound(GameControl.UISounds.NavButton);
+                    gc.audioManager.PlayUISound(AudioManager.SOUND_Radio);
 
                     StoreControls();
                     playerSelected = 3;
@@ -475,7 +475,7 @@ public class ControlsMenu : MonoBehaviour
                 }
             case "KeyboardControls":
                 {
-                    gc.audioManager.PlayUISound(GameControl.UISounds.Toggle);
+                    gc.audioManager.PlayUISound(AudioManager.SOUND_Switch);
 
                     // Saves under the previous device before the switch, then rebuilds the widgets
                     // and the player buttons for the new device.
@@ -493,7 +493,7 @@ public class ControlsMenu : MonoBehaviour
             
             case "GamepadControls":
                 {
-                    gc.audioManager.PlayUISound(GameControl.UISounds.Toggle);
+                    gc.audioManager.PlayUISound(AudioManager.SOUND_Switch);
 
                     StoreControls();
 
@@ -508,7 +508,7 @@ public class ControlsMenu : MonoBehaviour
 
             case "MouseControls":
                 {
-                    gc.audioManager.PlayUISound(GameControl.UISounds.Toggle);
+                    gc.audioManager.PlayUISound(AudioManager.SOUND_Switch);
 
                     StoreControls();
 
@@ -578,7 +578,7 @@ public class ControlsMenu : MonoBehaviour
                         {
                             if (currentControlConfig == Controls.ControlConfig.keyboardConfig || currentControlConfig == Controls.ControlConfig.gamePadConfig)
                             {
-                                gc.audioManager.PlayUISound(GameControl.UISounds.Toggle);
+                                gc.audioManager.PlayUISound(AudioManager.SOUND_Switch);
                                 IncrementPlayerSelected();
 
                             }
@@ -587,7 +587,7 @@ public class ControlsMenu : MonoBehaviour
                         {
                             if (currentControlConfig == Controls.ControlConfig.gamePadConfig)
                             {
-                                gc.audioManager.PlayUISound(GameControl.UISounds.Toggle);
+                                gc.audioManager.PlayUISound(AudioManager.SOUND_Switch);
                                 IncrementPlayerSelected();
 
                             }

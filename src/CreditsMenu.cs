@@ -242,7 +242,7 @@ public class CreditsMenu : MonoBehaviour
         }
         else if (key == "Escape")
         {
-            gc.audioManager.PlayUISound(GameControl.UISounds.Cancel);
+            gc.audioManager.PlayUISound(AudioManager.SOUND_Cancel);
 
             buttonPanel.Hide();
 
@@ -266,7 +266,7 @@ public class CreditsMenu : MonoBehaviour
 
     void OnHighlight(ButtonPanel panel, string buttonName)
     {
-        gc.audioManager.PlayUISound(GameControl.UISounds.Select);
+        gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
     }
 
     void OnClick(string buttonName, int id)

@@ -221,13 +221,13 @@ public class DisplayMenu : MonoBehaviour
                 break;
             case UIAction.Down:
                 {
-                    gc.audioManager.PlayUISound(UISound.Switch);
+                    gc.audioManager.PlayUISound(AudioManager.SOUND_Switch);
                     listButtonPanel.NextButton(false);
                 }
                 break;
             case UIAction.Up:
                 {
-                    gc.audioManager.PlayUISound(UISound.Switch);
+                    gc.audioManager.PlayUISound(AudioManager.SOUND_Switch);
                     listButtonPanel.PrevButton(false);
                 }
                 break;
@@ -523,7 +523,7 @@ public class DisplayMenu : MonoBehaviour
 
     void OnHighlight(ButtonPanel panel, string buttonName)
     {
-        gc.audioManager.PlayUISound(UISound.Switch);
+        gc.audioManager.PlayUISound(AudioManager.SOUND_Switch);
     }
 
     void OnButtonClick(string buttonName, int id)
@@ -540,7 +540,7 @@ public class DisplayMenu : MonoBehaviour
                 // nor is the menu closed.
                 if (gd.cabinetSelect != null)
                 {
-                    gc.audioManager.PlayUISound(UISound.Select);
+                    gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
                     StoreOptions();
                     buttonPanel.Hide();
                     GetComponent<Animator>().Play("DisplayMenuHide");
@@ -566,7 +566,7 @@ public class DisplayMenu : MonoBehaviour
             switch (displayItems[id].type)
             {
                 case ListMenu.OptionType.Choice:
-                    gc.audioManager.PlayUISound(UISound.Flip);
+                    gc.audioManager.PlayUISound(AudioManager.SOUND_Switch);
                     // Choices wrap around at both ends: Left on 0 moves to the last choice.
                     displayItems[id].choice += sign;
                     if (displayItems[id].choice < 0)
@@ -600,12 +600,12 @@ public class DisplayMenu : MonoBehaviour
         }
         else if (buttonName.Contains("Up"))
         {
-            gc.audioManager.PlayUISound(UISound.Switch);
+            gc.audioManager.PlayUISound(AudioManager.SOUND_Switch);
             listButtonPanel.PrevButton(false);
         }
         else if (buttonName.Contains("Down"))
         {
-            gc.audioManager.PlayUISound(UISound.Switch);
+            gc.audioManager.PlayUISound(AudioManager.SOUND_Switch);
             listButtonPanel.NextButton(false);
         }
     }

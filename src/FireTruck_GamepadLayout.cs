@@ -1,5 +1,4 @@
 using UnityEngine;
-using Garrario.UI;
 
 /// <summary>
 /// Layout for Fire Truck: start, a wheel fed from the gamepad, and three control buttons.

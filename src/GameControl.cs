@@ -189,12 +189,12 @@ public class GameControl : MonoBehaviour {
         // icon if the overlay exists.
         SetHostIconEnable(IsHosting());
         // Compares the state before and after Matchmaking.Update, so the popup opens once, on the
-        // Idle to JoinRequest edge, and not on every frame.
-        if (state == Matchmaking.State.Idle && state1 == Matchmaking.State.JoinRequest) {
+        // Hosting to JoinRequest edge, and not on every frame.
+        if (state == Matchmaking.State.Hosting && state1 == Matchmaking.State.JoinRequest) {
             joinRequestPopup = Util.Popup(JoinRequestCallback, FOCAL_Lanlevex.Loc("has joined you for a game of", Matchmaking.GetOpponentName(), GameInfo.GetQualifiedGameName(networkGameId)), "Accept", "Decline");
         }
-        // The request went back to Idle before it was answered, so the open popup is closed.
-        if (state == Matchmaking.State.JoinRequest && state1 == Matchmaking.State.Idle) {
+        // The request went back to Hosting before it was answered, so the open popup is closed.
+        if (state == Matchmaking.State.JoinRequest && state1 == Matchmaking.State.Hosting) {
             joinRequestPopup.Abort();
             joinRequestPopup = null;
         }
@@ -478,8 +478,8 @@ public class GameControl : MonoBehaviour {
         new Leaderboard(GameInfo.GAMEID_SUPERBREAKOUT,	"SuperBreakout_3", 		"Super Breakout Cavity"),
         new Leaderboard(GameInfo.GAMEID_WARLORDS, "Warlords", "Warlords"),
         new Leaderboard(GameInfo.GAMEID_AVALANCHE,				"Avalanche", 			"Avalanche"),
-        new Leaderboard(GameInfo.GAMEID_ATARIBASEBALL,			"LanlevexBaseball", 		"Lanlevex Baseball"),        
-        new Leaderboard(GameInfo.GAMEID_ATARIBASKETBALL,		"LanlevexBasketball", 		"Lanlevex Basketball"),
+        new Leaderboard(GameInfo.GAMEID_LANLEVEXBASEBALL,			"LanlevexBaseball", 		"Lanlevex Baseball"),        
+        new Leaderboard(GameInfo.GAMEID_LANLEVEXBASKETBALL,		"LanlevexBasketball", 		"Lanlevex Basketball"),
         new Leaderboard(GameInfo.GAMEID_CANYONBOMBER,			"CanyonBomber", 		"Canyon Bomber"),
         new Leaderboard(GameInfo.GAMEID_DESTROYER,			    "Destroyer", 		    "Destroyer"),
         new Leaderboard(GameInfo.GAMEID_FIRETRUCK,				"FireTruck", 			"Fire Truck"),     

@@ -2,7 +2,6 @@ using UnityEngine;
 
 public partial class GameInfo : MonoBehaviour
 {
-    public const int CAT_5200 = 2048;
 
     public static Game[] games;
 

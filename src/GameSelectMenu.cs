@@ -238,7 +238,7 @@ public class GameSelectMenu : MonoBehaviour
             }
             print("menu init(" + num_players + ")");
             Lanlevex2600Menu.Init(num_players);
-            currentSettingsEntries = Lanlevex2600Menu.PutSettings();
+            currentSettingsEntries = Lanlevex2600Menu.GetAllEntries();
             ConstructionOptionsList(currentSettingsEntries);
             initialized = true;
         }
@@ -362,7 +362,7 @@ public class GameSelectMenu : MonoBehaviour
             // Message 83 is the host's start command. The receiving side starts straight away,
             // while the host waits for delivery confirmation below.
             case 83:
-                gc.audioManager.PlayUISound(GameAudioManager.UISound.Submit);
+                gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
                 Matchmaking.NetworkSyncEnable(1);
                 gameStarted = true;
                 break;
@@ -451,7 +451,7 @@ public class GameSelectMenu : MonoBehaviour
                 break;
             }
         }
-        gc.audioManager.PlayUISound(GameAudioManager.UISound.ButtonSelect);
+        gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
         ChildSettingOptionChanged(currentGameOptionIndex, null, delta);
     }
 
@@ -569,7 +569,7 @@ public class GameSelectMenu : MonoBehaviour
         listButtonPanel.ResetButtons();
         // if list is auto sizable, it has to configure the buttons size first
         if (!listButtonPanel.isScrollable) {
-            listButtonPanel.SetScrollable(windowObject);
+            listButtonPanel.SetScrollable(windowObject, null, singleHeight);
         } else {
             listButtonPanel.UpdateScrollable();
         }
@@ -593,7 +593,7 @@ public class GameSelectMenu : MonoBehaviour
 
     void OnHighlight (ButtonPanel panel, string buttonName)
     {
-        gc.audioManager.PlayUISound(GameAudioManager.UISound.ButtonHighlight);
+        gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
     }
 
     void HandleHighlights (ButtonPanel _panel, string button_name)
@@ -606,7 +606,7 @@ public class GameSelectMenu : MonoBehaviour
                 gameSettingChildren[currentGameOptionIndex].UnHiglight();  // Dim current value
                 currentGameOptionIndex = i;
                 HighlightCurrentOption();
-                gc.audioManager.PlayUISound(GameAudioManager.UISound.ButtonHighlight);
+                gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
                 // note: highlight callback also makes SELECT calls
                 //       so do not add more code here.
             }
@@ -632,20 +632,20 @@ public class GameSelectMenu : MonoBehaviour
             // Note: HOST is Start, CLIENT is Back
             case "Start":
                 if (!IsNetworkPlay()) {
-                    gc.audioManager.PlayUISound(GameAudioManager.UISound.Submit);
+                    gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
                     // This sets console bit 2, which is held for 10 countdown ticks.
                     FOCAL_Lanlevex.console |= 2;
                     FOCAL_Lanlevex.consoleReleaseCountdown = 10;
                     gameStarted = true;
                 } else if (IsHost() && numNetworkPlayers > 0) {
-                    gc.audioManager.PlayUISound(GameAudioManager.UISound.Submit);
+                    gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
                     goConfirm = Matchmaking.SendReliable(83, 0);
                     // next update cycle will start game once confirmation is heard ...
                     starting = true;
                 }
                 break;
             case "Back":
-                gc.audioManager.PlayUISound(GameAudioManager.UISound.Back);
+                gc.audioManager.PlayUISound(AudioManager.SOUND_Cancel);
                 // Leaving also tears down matchmaking, so the next menu starts in local play.
                 GameControl.control.ChangeScene(GameControl.SCENE_Start);
                 if (IsNetworkPlay()) {
@@ -673,7 +673,7 @@ public class GameSelectMenu : MonoBehaviour
             currentGameOptionIndex = 0;
         }
         HighlightCurrentOption();
-        gc.audioManager.PlayUISound(GameAudioManager.UISound.ButtonHighlight);
+        gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
         listButtonPanel.NextButton();
         if (IsHost()) {
             Matchmaking.SendReliable(currentGameOptionIndex, (int)Lanlevex2600Menu.GetSettings());
@@ -687,7 +687,7 @@ public class GameSelectMenu : MonoBehaviour
             currentGameOptionIndex = gameSettingChildren.Count - 1;
         }
         HighlightCurrentOption();
-        gc.audioManager.PlayUISound(GameAudioManager.UISound.ButtonHighlight);
+        gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
         listButtonPanel.PrevButton();
         if (IsHost()) {
             Matchmaking.SendReliable(currentGameOptionIndex, (int)Lanlevex2600Menu.GetSettings());
@@ -700,9 +700,9 @@ public class GameSelectMenu : MonoBehaviour
         }
         // The panel moves by the relative offset, for example from 1 to 4 is +3, and the old row
         // is not un-highlighted.
-        listButtonPanel.ChangeSelectedButton(n - currentGameOptionIndex);
+        listButtonPanel.ChangeSelectedButton(n - currentGameOptionIndex, n);
         currentGameOptionIndex = n;
-        gc.audioManager.PlayUISound(GameAudioManager.UISound.ButtonHighlight);
+        gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
     }
 
     public static void Show()

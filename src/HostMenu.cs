@@ -212,7 +212,7 @@ public class HostMenu : MonoBehaviour
 
 	void OnHighlight(ButtonPanel panel, string buttonName)
 	{
-		gc.audioManager.PlayUISound(UISound.Enter_List_item);
+		gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 	}
 
 	private void OnClick(string buttonName, int id)
@@ -224,8 +224,8 @@ public class HostMenu : MonoBehaviour
 
 		if (buttonName == "Back")
 		{
-			gc.audioManager.PlayUISound(UISound.BackButton);
-			gc.audioManager.PlayUISound(UISound.ScreenExit);
+			gc.audioManager.PlayUISound(AudioManager.SOUND_Cancel);
+			gc.audioManager.PlayUISound(AudioManager.SOUND_Transition);
 
 			GetComponent<Animator>().Play("MultiplayerHostMenuHide");
 
@@ -246,13 +246,13 @@ public class HostMenu : MonoBehaviour
 				// last entry is made for Down.
 				if (listButtonPanel.GetSelectedButtonOrdinal() != 0)
 				{
-					gc.audioManager.PlayUISound(UISound.Enter_List_item);
+					gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 				}
 				listButtonPanel.PrevButton(true);
 			}
 			else
 			{
-				gc.audioManager.PlayUISound(UISound.Enter_List_item);
+				gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 				buttonPanel.PrevButton(false);
 			}
 		}
@@ -262,13 +262,13 @@ public class HostMenu : MonoBehaviour
 			{
 				if (listButtonPanel.GetSelectedButtonOrdinal() != listEntries.Count - 1)
 				{
-					gc.audioManager.PlayUISound(UISound.Enter_List_item);
+					gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 				}
 				listButtonPanel.NextButton(true);
 			}
 			else
 			{
-				gc.audioManager.PlayUISound(UISound.Enter_List_item);
+				gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 				buttonPanel.NextButton (false);
 			}
 		}
@@ -276,13 +276,13 @@ public class HostMenu : MonoBehaviour
 		{
 			if (gc.IsHosting())
 			{
-				gc.audioManager.PlayUISound(UISound.BackButton);
+				gc.audioManager.PlayUISound(AudioManager.SOUND_Cancel);
 				buttonPanel.SetButtonText("Public", "MATCH");
 				Matchmaking.Cancel ();
 			}
 			else
 			{
-				gc.audioManager.PlayUISound(UISound.MenuButton);
+				gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 				buttonPanel.SetButtonText("Public", "CANCEL_caps");
 				hostGameId = FindGameId(listButtonPanel.GetSelectedButtonName());
 				Debug.Log ("hosting " + hostGameId);
@@ -306,7 +306,7 @@ public class HostMenu : MonoBehaviour
 		}
 		else if (buttonName == "Invite")
 		{
-			gc.audioManager.PlayUISound(UISound.MenuButton);
+			gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 			hostGameId = FindGameId(listButtonPanel.GetSelectedButtonName());
 			GameControl.networkGameId = hostGameId;
 			Matchmaking.SetGuest (0);
@@ -331,7 +331,7 @@ public class HostMenu : MonoBehaviour
 				buttonPanel.SetPersistentHighlight(true);
 				buttonPanel.SelectButton(string.Empty);
 		
-				gc.audioManager.PlayUISound(UISound.MenuButton);
+				gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 				gc.gameData.menuHintBar.SetHintBar(hostingHintItems, false);
 			}
 		}
@@ -409,7 +409,7 @@ public class HostMenu : MonoBehaviour
 		case UIAction.Back:
 			if (verticalNavPanel == buttonPanel)
 			{
-				gc.audioManager.PlayUISound(UISound.BackButton);
+				gc.audioManager.PlayUISound(AudioManager.SOUND_Cancel);
 				buttonPanel.SetPersistentHighlight(false);
 				buttonPanel.SelectButton("None");
 				verticalNavPanel = listButtonPanel;
@@ -422,7 +422,7 @@ public class HostMenu : MonoBehaviour
 		case UIAction.Left:
 			if (verticalNavPanel == buttonPanel)			// left action moves us back to list panel from the button panel
 			{
-				gc.audioManager.PlayUISound(UISound.BackButton);
+				gc.audioManager.PlayUISound(AudioManager.SOUND_Cancel);
 				buttonPanel.SetPersistentHighlight(false);
 				buttonPanel.SelectButton("None");
 				verticalNavPanel = listButtonPanel;
@@ -440,7 +440,7 @@ public class HostMenu : MonoBehaviour
 					hostGameId = gameId;
 				}
 
-				gc.audioManager.PlayUISound(UISound.MenuButton);
+				gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 				buttonPanel.SetPersistentHighlight(true);
 				buttonPanel.SelectButton(string.Empty);
 				verticalNavPanel = buttonPanel;
@@ -462,7 +462,7 @@ public class HostMenu : MonoBehaviour
 					hostGameId = gameId;
 				}
 
-				gc.audioManager.PlayUISound(UISound.MenuButton);
+				gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 				buttonPanel.SetPersistentHighlight(true);
 				buttonPanel.SelectButton(string.Empty);
 				verticalNavPanel = buttonPanel;

@@ -209,7 +209,7 @@ public class Lanlevex2600Options : MonoBehaviour
                 // shorter hint bar.
                 if (lanlevexOptions.Length > 1)
                 {
-                    this.gc.audioManager.PlayUISound(GameControl.UISound.Beep);
+                    this.gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
                     this.listButtonPanel.NextButton(false);
                 }
                 break;
@@ -217,7 +217,7 @@ public class Lanlevex2600Options : MonoBehaviour
             case UIAction.Up:
                 if (lanlevexOptions.Length > 1)
                 {
-                    this.gc.audioManager.PlayUISound(GameControl.UISound.Beep);
+                    this.gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
                     this.listButtonPanel.PrevButton(false);
                 }
                 break;
@@ -396,7 +396,7 @@ public class Lanlevex2600Options : MonoBehaviour
 
     void OnHighlight(ButtonPanel panel, string buttonName)
     {
-        this.gc.audioManager.PlayUISound(GameControl.UISound.Beep);
+        this.gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
     }
 
     void OnButtonClick(string buttonName, int id)
@@ -415,7 +415,7 @@ public class Lanlevex2600Options : MonoBehaviour
                 // Back does nothing unless a cabinet selection exists, leaving this screen open.
                 if (this.gd.cabinetSelect != null)
                 {
-                    this.gc.audioManager.PlayUISound(GameControl.UISound.Woosh);
+                    this.gc.audioManager.PlayUISound(AudioManager.SOUND_Transition);
                     // Options are stored before the hide animation starts, so they are saved even
                     // though this object is destroyed later.
                     StoreOptions();
@@ -448,7 +448,7 @@ public class Lanlevex2600Options : MonoBehaviour
             // and everything else containing "Right" steps forwards.
             int step = buttonName.Contains("Left") ? -1 : 1;
 
-            this.gc.audioManager.PlayUISound(GameControl.UISound.Click);
+            this.gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 
             switch (this.lanlevexItems[id].type)
             {
@@ -479,12 +479,12 @@ public class Lanlevex2600Options : MonoBehaviour
         }
         else if (buttonName.Contains("Up"))
         {
-            this.gc.audioManager.PlayUISound(GameControl.UISound.Beep);
+            this.gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
             this.listButtonPanel.PrevButton(false);
         }
         else if (buttonName.Contains("Down"))
         {
-            this.gc.audioManager.PlayUISound(GameControl.UISound.Beep);
+            this.gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
             this.listButtonPanel.NextButton(false);
         }
     }

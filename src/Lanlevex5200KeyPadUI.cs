@@ -132,7 +132,7 @@ public class Lanlevex5200KeyPadUI : MonoBehaviour
         // In network play every keypad reads input slot 0, the local device, rather than its own
         // player slot.
         inputID = (GameControl.networkPlay) ? 0 : playerID;
-        PlayerButtonMappings player_button_mapping = ButtonMappingManager.GetPlayerButtonMappings(inputID);
+        PlayerGameButtonMapping player_button_mapping = ButtonMappingManager.GetPlayerButtonMappings(inputID);
 
         //Determine the start indexes
         GameButtonMapping temp_button_mapping = player_button_mapping.gameButtonMapping[mGameID];

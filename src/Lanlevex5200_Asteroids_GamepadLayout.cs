@@ -1,5 +1,4 @@
 using UnityEngine;
-using Garrario.UI;
 
 /// <summary>
 /// Layout for Asteroids: a fire button, a keypad highlight entry, and four keypad keys.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Garrario.UI;
 
 /// <summary>
 /// Layout for Centipede: fire, the keypad highlight entry, and two keypad keys.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Garrario.UI;
 
 /// <summary>
 /// Layout for Countermeasure: two paddle buttons, a d-pad behaviour setting, the highlight entry,

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Garrario.UI;
 
 /// <summary>
 /// Layout for Final Legacy: fire, the d-pad setting, the highlight entry, and pause, game select

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Garrario.UI;
 
 /// <summary>
 /// Layout for MicroGammon: a roll button, the d-pad setting, the highlight entry, and eleven keypad

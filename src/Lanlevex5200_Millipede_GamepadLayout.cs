@@ -1,5 +1,4 @@
 using UnityEngine;
-using Garrario.UI;
 
 /// <summary>
 /// Layout for Millipede: fire, the highlight entry, and one keypad key.

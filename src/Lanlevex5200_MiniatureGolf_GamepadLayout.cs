@@ -1,5 +1,4 @@
 using UnityEngine;
-using Garrario.UI;
 
 /// <summary>
 /// Layout for Miniature Golf: the highlight entry and eleven keypad keys, with no fire button.

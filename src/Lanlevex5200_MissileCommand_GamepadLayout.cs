@@ -1,5 +1,4 @@
 using UnityEngine;
-using Garrario.UI;
 
 /// <summary>
 /// Layout for Missile Command: fire, a trackball sensitivity setting, the highlight entry, and

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Garrario.UI;
 
 /// <summary>
 /// Layout for RealSports Baseball: throw and switch player paddles, the d-pad setting, the

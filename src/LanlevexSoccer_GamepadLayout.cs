@@ -1,5 +1,4 @@
 using UnityEngine;
-using Garrario.UI;
 
 /// <summary>
 /// Layout for the soccer game: a trackball and three buttons, with no start button entry.

@@ -518,7 +518,7 @@ public class LeaderboardsMenu : MonoBehaviour
 				LoadWorldList();
 			}
 
-			gc.audioManager.PlayUISound(GameControl.UISoundID.HIGH_HOVER);
+			gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 		}
 	}
 
@@ -544,7 +544,7 @@ public class LeaderboardsMenu : MonoBehaviour
 				LoadWorldList();
 			}
 
-			gc.audioManager.PlayUISound(GameControl.UISoundID.HIGH_HOVER);
+			gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 		}
 	}
 
@@ -560,7 +560,7 @@ public class LeaderboardsMenu : MonoBehaviour
 			{
 				if (topEntryIndex != 0)
 				{
-					gc.audioManager.PlayUISound(GameControl.UISoundID.HOVER);
+					gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 					topEntryIndex = Mathf.Max(topEntryIndex - visibleEntries, 0);
 					ConstructListMenu();
 				}
@@ -571,7 +571,7 @@ public class LeaderboardsMenu : MonoBehaviour
 			{
 				if (moreEntriesAbove)
 				{
-					gc.audioManager.PlayUISound(GameControl.UISoundID.HOVER);
+					gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 
 					// Clamped so the window never centres above the top rows.
 					centreRank = Mathf.Max(centreRank - visibleEntries, centreOffset);
@@ -596,7 +596,7 @@ public class LeaderboardsMenu : MonoBehaviour
 			{
 				if (topEntryIndex + visibleEntries < boardEntries.Count)
 				{
-					gc.audioManager.PlayUISound(GameControl.UISoundID.HOVER);
+					gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 					topEntryIndex = topEntryIndex + visibleEntries;
 					ConstructListMenu();
 				}
@@ -607,7 +607,7 @@ public class LeaderboardsMenu : MonoBehaviour
 			{
 				if (moreEntriesBelow)
 				{
-					gc.audioManager.PlayUISound(GameControl.UISoundID.HOVER);
+					gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 
 					// No upper clamp is applied; moreEntriesBelow decides whether paging down is
 					// allowed.
@@ -627,7 +627,7 @@ public class LeaderboardsMenu : MonoBehaviour
 
 	private void OnHighlight(ButtonPanel panel, string buttonName)
 	{
-		gc.audioManager.PlayUISound(GameControl.UISoundID.HOVER);
+		gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 	}
 
 	private void OnClick(string buttonName, int id = 0)
@@ -638,24 +638,24 @@ public class LeaderboardsMenu : MonoBehaviour
 
 		if (buttonName == "Back")
 		{
-			gc.audioManager.PlayUISound(GameControl.UISoundID.CLICK);
-			gc.audioManager.PlayUISound(GameControl.UISoundID.BACK);
+			gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
+			gc.audioManager.PlayUISound(AudioManager.SOUND_Cancel);
 			GetComponent<Animator>().Play("LeaderboardsMenuHide");
 			gd.cabinetSelect.OnBack("Leaderboards");
 		}
 		else if (buttonName == "World")
 		{
-			gc.audioManager.PlayUISound(GameControl.UISoundID.SELECT);
+			gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 			SetFilter(Filter.World);
 		}
 		else if (buttonName == "Friends")
 		{
-			gc.audioManager.PlayUISound(GameControl.UISoundID.SELECT);
+			gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 			SetFilter(Filter.Friends);
 		}
 		else if (buttonName == "Tab")
 		{
-			gc.audioManager.PlayUISound(GameControl.UISoundID.SELECT);
+			gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 			SetFilter((filter == Filter.Friends) ? Filter.World : Filter.Friends);
 		}
 		else if (buttonName == "Left")

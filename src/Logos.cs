@@ -194,7 +194,7 @@ public class Logos : MonoBehaviour
         }
         nextLogoItem.gameObject.SetActive(true);
         if (nextLogoItem.isMusicTrigger)
-            gc.audioManager.PlayUISong((int)LanlevexAudioManager.AudioUISong.Begin);
+            gc.audioManager.PlayUISong(AudioManager.SONG_TitleMusic);
         else if (nextLogoItem.sequenceName != null)
         {
             AudioSource play = nextLogoItem.gameObject.GetComponent<AudioSource>();

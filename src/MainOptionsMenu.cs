@@ -136,7 +136,7 @@ public class MainOptionsMenu : MonoBehaviour
     void OnHighlight(ButtonPanel panel, string buttonName)
     {
         if (isActive)
-            gc.audioManager.PlayUISound(LanlevexAudioManager.AudioUISound.move);
+            gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
     }
 
     void OnButtonClick(string buttonName, int id)
@@ -155,7 +155,7 @@ public class MainOptionsMenu : MonoBehaviour
             // open a submenu
             case "Controls":
         
-                gc.audioManager.PlayUISound(LanlevexAudioManager.AudioUISound.select);
+                gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 
             
                 Hide();
@@ -170,7 +170,7 @@ public class MainOptionsMenu : MonoBehaviour
             // select a game and open a submenu
             case "Settings":
 
-                gc.audioManager.PlayUISound(LanlevexAudioManager.AudioUISound.select);
+                gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 
                 // Unlike Controls, Display and Audio, this case starts no cabinet fade.
                 Hide();
@@ -199,7 +199,7 @@ public class MainOptionsMenu : MonoBehaviour
                 break;
 
             case "Display":
-                gc.audioManager.PlayUISound(LanlevexAudioManager.AudioUISound.select);
+                gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
                 Hide();
 
                 CabinetSelect.menuHeading.SetText(FOCAL_Lanlevex.Loc("DISPLAY OPTIONS"));
@@ -211,7 +211,7 @@ public class MainOptionsMenu : MonoBehaviour
                 break;
 
             case "Audio":
-                gc.audioManager.PlayUISound(LanlevexAudioManager.AudioUISound.select);
+                gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
                 Hide();
 
                 CabinetSelect.menuHeading.SetText(FOCAL_Lanlevex.Loc("AUDIO OPTIONS"));
@@ -223,7 +223,7 @@ public class MainOptionsMenu : MonoBehaviour
                 break;
 
             case "Back":
-                gc.audioManager.PlayUISound(LanlevexAudioManager.AudioUISound.back);
+                gc.audioManager.PlayUISound(AudioManager.SOUND_Cancel);
                 // Must be set before Hide so that the finished animation destroys this menu
                 // instead of idling.
                 isReturningToMainMenu = true;
@@ -246,15 +246,15 @@ public class MainOptionsMenu : MonoBehaviour
                 OnButtonClick("Back", 0);
                 break;
             case UIAction.Up:
-                gc.audioManager.PlayUISound(LanlevexAudioManager.AudioUISound.move);
+                gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
                 buttonPanel.PrevButton(false);
                 break;
             case UIAction.Down:
-                gc.audioManager.PlayUISound(LanlevexAudioManager.AudioUISound.move);
+                gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
                 buttonPanel.NextButton(false);
                 break;
             case UIAction.Choose:
-                int steam_controller = FOCAL_Lanlevex.GetMenuButtonSource((int)UIControl.ButtonCode.ENTER);
+                int steam_controller = FOCAL_Lanlevex.GetMenuButtonSource(0x0020); // Choose (Enter) in UIControl.InputMappings
                 string sel = buttonPanel.GetSelectedButtonName();
                 // When Enter came from a controller that the Steam lookup reports as a Steam
                 // Controller, the Steam config overlay is opened instead of the in-game controls

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Garrario.UI;
 
 /// <summary>
 /// Layout for Maze Invaders: start, an analog joystick driven from the gamepad, and two buttons.

@@ -242,12 +242,12 @@ public class PauseMenu : MonoBehaviour {
 					switch (UIControl.GetAction()) {
 
 					case UIAction.Up:
-						gc.audioManager.PlayUISound((int)UIAudio.Highlight);
+						gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 						menuButtons.PrevButton();
 						break;
 
 					case UIAction.Down:
-						gc.audioManager.PlayUISound((int)UIAudio.Highlight);
+						gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 						menuButtons.NextButton();
 						break;
 
@@ -256,7 +256,7 @@ public class PauseMenu : MonoBehaviour {
 						break;
 
 					case UIAction.Back:
-						gc.audioManager.PlayUISound((int)UIAudio.Back);
+						gc.audioManager.PlayUISound(AudioManager.SOUND_Cancel);
 						Hide();
 						break;
 					}
@@ -277,7 +277,7 @@ public class PauseMenu : MonoBehaviour {
 	private void OnHighlight(ButtonPanel panel, string buttonName) {
 
 		if (isVisible) {
-			gc.audioManager.PlayUISound((int)UIAudio.Highlight);
+			gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 		}
 	}
 
@@ -290,7 +290,7 @@ public class PauseMenu : MonoBehaviour {
 				switch (buttonName) {
 
 				case "Start1P":
-					gc.audioManager.PlayUISound((int)UIAudio.Select0);
+					gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 					// Console masks: Start1P is 4, StartRear is 1, Start2P is 8; they are applied
 					// in Update after the hide animation.
 					pendingMask = 4;
@@ -298,19 +298,19 @@ public class PauseMenu : MonoBehaviour {
 					break;
 
 				case "StartRear":
-					gc.audioManager.PlayUISound((int)UIAudio.Select0);
+					gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 					pendingMask = 1;
 					Hide();
 					break;
 
 				case "Start2P":
-					gc.audioManager.PlayUISound((int)UIAudio.Select0);
+					gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 					pendingMask = 8;
 					Hide();
 					break;
 
 				case "Resume":
-					gc.audioManager.PlayUISound((int)UIAudio.Select0);
+					gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 					Hide();
 					// Resume is called right away and does not wait for the hide animation.
 					focalLanlevex.Resume();
@@ -320,7 +320,7 @@ public class PauseMenu : MonoBehaviour {
 					// Game 18 gets a console press of 2 with an extra 2600 console countdown,
 					// instead of the board setup.
 					if (GameControl.selectedGameId == 18) {
-						gc.audioManager.PlayUISound((int)UIAudio.Select0);
+						gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 						FOCAL_Lanlevex.console = 2;
 						FOCAL_Lanlevex.consoleReleaseCountdown = 10;
 						FOCAL_Lanlevex.lanlevex2600ConsoleChangeCountdown = 10;
@@ -328,14 +328,14 @@ public class PauseMenu : MonoBehaviour {
 					}
 					else {
 						Lanlevex2600Menu.BoardSetup(1);
-						gc.audioManager.PlayUISound((int)UIAudio.Select0);
+						gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 						Hide();
 						focalLanlevex.Resume();
 					}
 					break;
 
 				case "Reset":
-					gc.audioManager.PlayUISound((int)UIAudio.Select0);
+					gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 					Hide();
 
 					if (GameInfo.IsGameCategory(GameControl.selectedGameId, GameInfo.CategoryId.Arcade) == true ||
@@ -362,7 +362,7 @@ public class PauseMenu : MonoBehaviour {
 					break;
 
 				case "Quit":
-					gc.audioManager.PlayUISound((int)UIAudio.Select0);
+					gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 					// The fade and scene change start only after the hide animation completes, in
 					// Update.
 					quit = true;
@@ -499,7 +499,7 @@ public class PauseMenu : MonoBehaviour {
 
 			if (isVisible == false) {
 
-				gc.audioManager.PlayUISound((int)UIAudio.Select0);
+				gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 
 				if (isArcadeMode == true) {
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Garrario.UI;
 
 /// <summary>
 /// Layout for Pool Shark: only a start button and an analog stick drawn as a cue.

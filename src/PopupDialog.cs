@@ -217,14 +217,14 @@ public class PopupDialog : MonoBehaviour {
 
 	private void OnHighlight(ButtonPanel panel, string buttonName) {
 
-		gc.audioManager.PlayUISound((int)UIAudio.Highlight);
+		gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 	}
 
 	private void OnClick(string buttonName, int id) {
 
 		if (isInputEnabled == true && gameObject.IsAnimating() == false) {
 
-			gc.audioManager.PlayUISound((int)UIAudio.Select0);
+			gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 
 			// Any button other than "No", including Ok, gives Yes.
 			result = (buttonName != "No") ? PopupResult.Yes : PopupResult.No;
@@ -248,12 +248,12 @@ public class PopupDialog : MonoBehaviour {
 			// Left moves to the next button and Right to the previous one, which suits a
 			// horizontal Yes/No layout.
 			case UIAction.Left:
-				gc.audioManager.PlayUISound((int)UIAudio.Highlight);
+				gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 				buttonPanel.NextButton();
 				break;
 
 			case UIAction.Right:
-				gc.audioManager.PlayUISound((int)UIAudio.Highlight);
+				gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 				buttonPanel.PrevButton();
 				break;
 

@@ -569,14 +569,14 @@ public class SettingsMenu : MonoBehaviour
 				}
 				break;
 			case UIAction.Down:
-				gc.audioManager.PlayUISound(GameControl.UISounds.Move);
+				gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 				if (isListActive)
 					listButtonPanel.NextButton(false);
 				else
 					buttonPanel.NextButton(false);
 				break;
 			case UIAction.Up:
-				gc.audioManager.PlayUISound(GameControl.UISounds.Move);
+				gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 				if (isListActive)
 					listButtonPanel.PrevButton(false);
 				else
@@ -758,7 +758,7 @@ public class SettingsMenu : MonoBehaviour
 
 	void OnHighlight(ButtonPanel panel, string buttonName)
 	{
-		gc.audioManager.PlayUISound(GameControl.UISounds.Move);
+		gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 	}
 
 	void OnButtonClick(string buttonName, int id)
@@ -770,17 +770,17 @@ public class SettingsMenu : MonoBehaviour
 		switch (buttonName)
 		{
 			case "Back":
-				gc.audioManager.PlayUISound(GameControl.UISounds.Back);
+				gc.audioManager.PlayUISound(AudioManager.SOUND_Cancel);
 				TriggerMenuExit();
 				break;
 
 			case "Reset Scores":
-				gc.audioManager.PlayUISound(GameControl.UISounds.Select);
+				gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 				Util.Popup(OnPopupCallback, "Are you sure you want to reset the in-game high score board?", "Yes", "No", false);
 				break;
 
 			case "Defaults":
-				gc.audioManager.PlayUISound(GameControl.UISounds.Select);
+				gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 				// Resets every entry, including non-gameplay ones such as Language, to its default
 				// index.
 				for (int i = 0; i < listEntries.Length; ++i)
@@ -814,7 +814,7 @@ public class SettingsMenu : MonoBehaviour
 
 		if (buttonName.Contains("Left") || buttonName.Contains("Right"))
 		{
-			gc.audioManager.PlayUISound(GameControl.UISounds.Coin);
+			gc.audioManager.PlayUISound(AudioManager.SOUND_Setting);
 			int val = buttonName.Contains("Left") ? -1 : +1;
 
 			// Cycles with wrap-around. With 4 choices, Right from index 3 gives 0 and Left from
@@ -832,12 +832,12 @@ public class SettingsMenu : MonoBehaviour
 		}
 		else if (buttonName.Contains("Up"))
 		{
-			gc.audioManager.PlayUISound(GameControl.UISounds.Move);
+			gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 			listButtonPanel.PrevButton(false);
 		}
 		else if (buttonName.Contains("Down"))
 		{
-			gc.audioManager.PlayUISound(GameControl.UISounds.Move);
+			gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 			listButtonPanel.NextButton(false);
 		}
 	}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Garrario.UI;
 
 /// <summary>
 /// Layout for Super Bug: start, track select, gas, a steering spinner, gear up and down, and four

@@ -74,7 +74,7 @@ public class UI_DisplayStringSet : MonoBehaviour
         // index wraps.
         intenalIndex++;
 
-        GameControl.control.audioManager.PlayUISound(UIFeedback_Sound.Scroll);
+        GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Switch);
 
         //wrap around
         if (intenalIndex > (this.displayStrings.Length - 1))
@@ -92,7 +92,7 @@ public class UI_DisplayStringSet : MonoBehaviour
     {
         intenalIndex--;
 
-        GameControl.control.audioManager.PlayUISound(UIFeedback_Sound.Scroll);
+        GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Switch);
 
         //wrap around
         if (intenalIndex < ( 0 ))
@@ -163,11 +163,11 @@ public class UI_DisplayStringSet : MonoBehaviour
                 ScrolledPastFrontOfList();// owning menu causes de/focus
                 // Down plays the Boundary sound twice, once here and once inside
                 // ScrolledPastEndOfList. Up plays it only here.
-                GameControl.control.audioManager.PlayUISound(UIFeedback_Sound.Boundary);
+                GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
                 return true;
             case UIAction.Down:
                 ScrolledPastEndOfList();// owning menu causes de/focus
-                GameControl.control.audioManager.PlayUISound(UIFeedback_Sound.Boundary);
+                GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
                 return true;
             case UIAction.Left:
                 StringDecrement();
@@ -182,7 +182,7 @@ public class UI_DisplayStringSet : MonoBehaviour
 
     private void ScrolledPastEndOfList()
     {
-        GameControl.control.audioManager.PlayUISound(UIFeedback_Sound.Boundary);
+        GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
         if (this.parentMappableButton != null)
         {
             this.parentMappableButton.SelectNextButton();

@@ -1,0 +1,122 @@
+// The start: plays the Unity engine's part and no more. It registers the project's views, loads the
+// first scene and runs 1/60 s frames; it reads typed commands on standard input (a KeyCode name is
+// pressed for one frame, "wait S" runs S seconds, "quit" or end of input stops) and after each one
+// prints the visible texts of the screen, "> " marking the highlighted button and "* " a pressed one.
+using System;
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+    /// <summary>Seconds of frames run after a key, long enough for the menus' short animations.</summary>
+    public const float settleTime = 0.5f;
+
+    public static int Main(string[] args)
+    {
+        string data = "data";
+        int width = EngineHost.screenWidth, height = EngineHost.screenHeight;
+        for (int i = 0; i + 1 < args.Length; i += 2)
+        {
+            if (args[i] == "--data")
+                data = args[i + 1];
+            else if (args[i] == "--screen")
+            {
+                string[] size = args[i + 1].Split('x');
+                width = int.Parse(size[0]);
+                height = int.Parse(size[1]);
+            }
+        }
+        Start(data, width, height);
+        EngineHost.Run(settleTime);
+        Console.WriteLine(ScreenText());
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line.Length == 0)
+                continue;
+            if (line == "quit")
+                break;
+            Console.WriteLine("$ " + line);
+            Command(line);
+            Console.WriteLine(ScreenText());
+        }
+        return 0;
+    }
+
+    /// <summary>Sets the engine's paths and screen, registers the views and loads the first scene.</summary>
+    public static void Start(string dataPath, int width, int height)
+    {
+        EngineHost.dataPath = System.IO.Path.GetFullPath(dataPath);
+        System.IO.Directory.CreateDirectory(EngineHost.dataPath);
+        EngineHost.screenWidth = width;
+        EngineHost.screenHeight = height;
+        foreach (KeyValuePair<string, Action> scene in Views.scenes)
+            EngineHost.RegisterScene(scene.Key, scene.Value);
+        foreach (KeyValuePair<string, Func<GameObject>> prefab in Views.prefabs)
+            EngineHost.RegisterPrefab(prefab.Key, prefab.Value);
+        EngineHost.LoadScene(Views.scenes[0].Key);
+    }
+
+    /// <summary>Runs one typed command; false when it is not understood.</summary>
+    public static bool Command(string line)
+    {
+        float seconds;
+        KeyCode key;
+        if (line.StartsWith("wait ") && float.TryParse(line.Substring(5), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
+            EngineHost.Run(seconds);
+        else if (Enum.TryParse(line, true, out key) && !int.TryParse(line, out _))
+        {
+            EngineHost.PressKey(key);
+            EngineHost.Run(settleTime);
+        }
+        else
+        {
+            Console.Error.WriteLine("unknown command: " + line);
+            return false;
+        }
+        return true;
+    }
+
+    /// <summary>The text of every visible Text, in hierarchy order, one a line.</summary>
+    public static string ScreenText()
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (GameObject root in EngineHost.Roots())
+            AppendTexts(root.transform, sb);
+        return sb.ToString().TrimEnd('\n');
+    }
+
+    static void AppendTexts(Transform t, StringBuilder sb)
+    {
+        if (!t.gameObject.activeInHierarchy)
+            return;
+        CanvasGroup group = t.GetComponent<CanvasGroup>();
+        if (group != null && group.alpha <= 0f)
+            return;
+        Text text = t.GetComponent<Text>();
+        if (text != null && !string.IsNullOrEmpty(text.text))
+            sb.Append(Mark(t)).Append(text.text.Replace("\n", " | ")).Append('\n');
+        foreach (Transform child in t)
+            AppendTexts(child, sb);
+    }
+
+    static string Mark(Transform t)
+    {
+        if (t.parent == null)
+            return "";
+        foreach (Transform sibling in t.parent)
+        {
+            if (sibling != t && sibling.gameObject.activeInHierarchy && sibling.name.Contains("highlight"))
+                return "> ";
+        }
+        foreach (Transform sibling in t.parent)
+        {
+            if (sibling != t && sibling.gameObject.activeInHierarchy && sibling.name.Contains("pressed"))
+                return "* ";
+        }
+        return "";
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The scenes and prefabs that the scripts load by name, in their plainest working form: each builder
+/// creates just the objects, components and inspector fields the scripts look up. The start registers
+/// them with the engine; scenes in build order (Logos 0, MainScene 1, GameScene 2).
+/// </summary>
+public static partial class Views
+{
+    public static readonly KeyValuePair<string, Action>[] scenes = new KeyValuePair<string, Action>[] {
+        new KeyValuePair<string, Action>("Logos", Logos),
+        new KeyValuePair<string, Action>("MainScene", MainScene),
+        new KeyValuePair<string, Action>("GameScene", () => { }),
+    };
+
+    public static readonly Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>>() {
+        { "Prefabs/Logos/LanlevexLogoStill", () => Logo("LanlevexLogoStill", false) },
+        { "Prefabs/Logos/LanlevexLogoMovie", () => Logo("LanlevexLogoMovie", true) },
+        { "Prefabs/Logos/CMLogo", () => Logo("CMLogo", false) },
+        { "Prefabs/Logos/LanlevexVaultStill", () => Logo("LanlevexVaultStill", false) },
+        { "Prefabs/Logos/LanlevexVaultMovie", () => Logo("LanlevexVaultMovie", true) },
+        { "Prefabs/BottomPanel", BottomPanel },
+        { "Prefabs/HintBar/HintContainer", HintContainer },
+        { "Prefabs/HintBar/HintText", () => ViewParts.Label("HintText", null, "").gameObject },
+        { "Prefabs/HintBar/HintKey", () => HintKey(false) },
+        { "Prefabs/HintBar/HintNav", () => HintKey(true) },
+        { "Prefabs/Menus/CabinetSelect", CabinetSelectMenu },
+        { "Prefabs/ListMenu/ListViewPanel", ListViewPanel },
+        { "Prefabs/ListMenu/ListViewButton", () => ViewParts.Button("ListViewButton", null, "", 0) },
+        { "Prefabs/ListMenu/ListViewSetting", ListViewSetting },
+        { "Prefabs/ListMenu/ListViewSlider", ListViewSlider },
+        { "Prefabs/ListMenu/ListViewSpacer", () => ViewParts.Node("ListViewSpacer", null, 300, 20) },
+        { "Prefabs/Menus/PopUpDialog", PopUpDialog },
+        { "Prefabs/Background/Cube", BackgroundCube },
+    };
+}

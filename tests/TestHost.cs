@@ -1,0 +1,39 @@
+// Test helper: boots the program as the start does, in a fresh data folder, with the online
+// stand-in pointed at a folder of its own.
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class TestHost
+{
+    [DllImport("libc")]
+    static extern int setenv(string name, string value, int overwrite);
+
+    public static string Boot(string dataPath = null)
+    {
+        EngineHost.Reset();
+        dataPath = dataPath ?? NewFolder();
+        setenv("FOCAL_ONLINE_DIR", Path.Combine(dataPath, "online"), 1);
+        Program.Start(dataPath, 1920, 1080);
+        return dataPath;
+    }
+
+    public static string NewFolder()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "lanlevex-tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        return dir;
+    }
+
+    public static string Screen { get { return Program.ScreenText(); } }
+
+    public static void Type(params string[] commands)
+    {
+        foreach (string command in commands)
+            Assert.True(Program.Command(command), command);
+    }
+}
