@@ -1,7 +1,8 @@
 // The start: plays the Unity engine's part and no more. It registers the project's views, loads the
 // first scene and runs 1/60 s frames; it reads typed commands on standard input (a KeyCode name is
 // pressed for one frame, "wait S" runs S seconds, "quit" or end of input stops) and after each one
-// prints the visible texts of the screen, "> " marking the highlighted button and "* " a pressed one.
+// prints the visible texts of the screen (active, not under a transparent CanvasGroup or a panel
+// animated off screen), "> " marking the highlighted button and "* " a pressed one.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -96,11 +97,21 @@ public static class Program
         CanvasGroup group = t.GetComponent<CanvasGroup>();
         if (group != null && group.alpha <= 0f)
             return;
+        Animator animator = t.GetComponent<Animator>();
+        if (animator != null && IsHidden(animator, t.name.Replace("(Clone)", "")))
+            return;
         Text text = t.GetComponent<Text>();
         if (text != null && !string.IsNullOrEmpty(text.text))
             sb.Append(Mark(t)).Append(text.text.Replace("\n", " | ")).Append('\n');
         foreach (Transform child in t)
             AppendTexts(child, sb);
+    }
+
+    /// <summary>A panel whose Animator is in its Idle state, or has played its Hide state out, is off screen.</summary>
+    static bool IsHidden(Animator animator, string name)
+    {
+        AnimatorStateInfo state = animator.GetCurrentAnimatorStateInfo(0);
+        return state.IsName(name + "Idle") || (state.IsName(name + "Hide") && state.normalizedTime >= 1f);
     }
 
     static string Mark(Transform t)

@@ -34,5 +34,6 @@ public static partial class Views
         { "Prefabs/ListMenu/ListViewSpacer", () => ViewParts.Node("ListViewSpacer", null, 300, 20) },
         { "Prefabs/Menus/PopUpDialog", PopUpDialog },
         { "Prefabs/Background/Cube", BackgroundCube },
+        { "Prefabs/HostIcon", HostIconView },
     };
 }
