@@ -13,6 +13,15 @@ static class TestHost
     [DllImport("libc")]
     static extern int setenv(string name, string value, int overwrite);
 
+    // The online stand-in answers "not owned"; only a test's own call sets the expansion owned.
+    [DllImport("FOCAL_Lanlevex")]
+    static extern void FOCAL_StandInSetDLCOwned(int appId, int owned);
+
+    public static void SetExpansionOwned(bool owned)
+    {
+        FOCAL_StandInSetDLCOwned(0, owned ? 1 : 0);
+    }
+
     public static string Boot(string dataPath = null)
     {
         EngineHost.Reset();
