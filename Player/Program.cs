@@ -2,7 +2,8 @@
 // first scene and runs 1/60 s frames; it reads typed commands on standard input (a KeyCode name is
 // pressed for one frame, "wait S" runs S seconds, "quit" or end of input stops) and after each one
 // prints the visible texts of the screen (active, not under a transparent CanvasGroup or a panel
-// animated off screen), "> " marking the highlighted button and "* " a pressed one.
+// animated off screen, inside a RectMask2D above), "> " marking the highlighted button and "* " a
+// pressed one, and "[image WxH scale S]" for a shown sprite.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -90,7 +91,7 @@ public static class Program
         return sb.ToString().TrimEnd('\n');
     }
 
-    static void AppendTexts(Transform t, StringBuilder sb)
+    static void AppendTexts(Transform t, StringBuilder sb, Vector3[] clip = null)
     {
         if (!t.gameObject.activeInHierarchy)
             return;
@@ -100,11 +101,21 @@ public static class Program
         Animator animator = t.GetComponent<Animator>();
         if (animator != null && IsHidden(animator, t.name.Replace("(Clone)", "")))
             return;
+        if (t.GetComponent<RectMask2D>() != null)
+            ((RectTransform)t).GetWorldCorners(clip = new Vector3[4]);
         Text text = t.GetComponent<Text>();
-        if (text != null && !string.IsNullOrEmpty(text.text))
+        if (text != null && !string.IsNullOrEmpty(text.text) && (clip == null || Inside(t.position, clip)))
             sb.Append(Mark(t)).Append(text.text.Replace("\n", " | ")).Append('\n');
+        Image image = t.GetComponent<Image>();
+        if (image != null && image.enabled && image.sprite != null)
+            sb.Append(string.Format(System.Globalization.CultureInfo.InvariantCulture, "[image {0}x{1} scale {2:0.##}]\n", image.sprite.rect.width, image.sprite.rect.height, t.localScale.x));
         foreach (Transform child in t)
-            AppendTexts(child, sb);
+            AppendTexts(child, sb, clip);
+    }
+
+    static bool Inside(Vector3 p, Vector3[] corners)
+    {
+        return p.x >= corners[0].x && p.x <= corners[2].x && p.y >= corners[0].y && p.y <= corners[2].y;
     }
 
     /// <summary>A panel whose Animator is in its Idle state, or has played its Hide state out, is off screen.</summary>

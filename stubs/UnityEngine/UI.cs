@@ -69,6 +69,9 @@ namespace UnityEngine.UI
 
     public class Button : Selectable { }
 
+    // Clips its children to its rect; the start leaves out the Texts outside it.
+    public class RectMask2D : UIBehaviour { }
+
     public static class LayoutUtility
     {
         // A plain estimate: the Text's lines, wrapped to the rect's width when it wraps.
