@@ -35,5 +35,8 @@ public static partial class Views
         { "Prefabs/Menus/PopUpDialog", PopUpDialog },
         { "Prefabs/Background/Cube", BackgroundCube },
         { "Prefabs/HostIcon", HostIconView },
+        { "Prefabs/Menus/LeaderboardsMenu", LeaderboardsMenuView },
+        { "Prefabs/Menus/GalleryMenu", GalleryMenuView },
+        { "Prefabs/Menus/CreditsMenu", CreditsMenuView },
     };
 }
