@@ -239,8 +239,8 @@ public class MappableEmulatorButton : MonoBehaviour
 
 
     /// <summary>
-    /// inputCoolDown is counted down in Update. LateUpdate ignores pad input until it goes below
-    /// zero, so the press that opened remapping is not read as the new binding.
+    /// inputCoolDown is counted down in Update. LateUpdate and OnGUI ignore input until it goes
+    /// below zero, so the press that opened remapping is not read as the new binding.
     /// </summary>
     private void StartRemapping() 
     {
@@ -401,8 +401,9 @@ public class MappableEmulatorButton : MonoBehaviour
     /// </summary>
     private void OnGUI() 
 	{
-        // check if in remapping mode
-        if (selected)
+        // check if in remapping mode; the cooldown keeps the key that opened remapping (its
+        // KeyDown event comes in the same frame) from being bound
+        if (selected && inputCoolDown < 0.0f)
         {
             // The cancel check runs first so that Escape is never bound as a key.
             bool was_cancelled = CheckCancelRemap();
@@ -1116,7 +1117,8 @@ public class MappableEmulatorButton : MonoBehaviour
     }
 
 
-    // if the keyboard bindings are the arrow keys then swap out the sprite as required.
+    // if the keyboard bindings are the arrow keys then swap out the sprite as required; any other
+    // key shows its key cap again (a swap or Default can move an entry off an arrow key).
     private void SwapSpriteForKeyboardArrowKeys() 
     {
         if (currentConfig == Controls.ControlConfig.keyboardConfig)
@@ -1148,6 +1150,12 @@ public class MappableEmulatorButton : MonoBehaviour
             {
                 HideKeyboardBackgroundAndText();
                 LoadAndAssignAbstractButtonSprite(gampad_asset_sprite_name);
+            }
+            else
+            {
+                keyboardInputText.gameObject.SetActive(true);
+                keyboardButtonImage.gameObject.SetActive(true);
+                mappedAbstractButtonSprite.gameObject.SetActive(false);
             }
         }
     }
