@@ -35,5 +35,9 @@ public static partial class Views
         { "Prefabs/Menus/PopUpDialog", PopUpDialog },
         { "Prefabs/Background/Cube", BackgroundCube },
         { "Prefabs/HostIcon", HostIconView },
+        { "Prefabs/Menus/ControlsMenu", ControlsMenuView },
+        { "Prefabs/Menus/ConfigMenuButtons/Controls/5200DpadBar", DpadBar5200 },
+        { "Prefabs/Menus/ConfigMenuButtons/Controls/5200SensitivityBar", SensitivityBar5200 },
+        { "Prefabs/Menus/ConfigMenuButtons/Controls/5200KeypadButton", () => InputSourceRow("5200KeypadButton", 1) },
     };
 }
