@@ -38,5 +38,9 @@ public static partial class Views
         { "Prefabs/Menus/LeaderboardsMenu", LeaderboardsMenuView },
         { "Prefabs/Menus/GalleryMenu", GalleryMenuView },
         { "Prefabs/Menus/CreditsMenu", CreditsMenuView },
+        { "Prefabs/Menus/ControlsMenu", ControlsMenuView },
+        { "Prefabs/Menus/ConfigMenuButtons/Controls/5200DpadBar", DpadBar5200 },
+        { "Prefabs/Menus/ConfigMenuButtons/Controls/5200SensitivityBar", SensitivityBar5200 },
+        { "Prefabs/Menus/ConfigMenuButtons/Controls/5200KeypadButton", () => InputSourceRow("5200KeypadButton", 1) },
     };
 }
