@@ -35,5 +35,7 @@ public static partial class Views
         { "Prefabs/Menus/PopUpDialog", PopUpDialog },
         { "Prefabs/Background/Cube", BackgroundCube },
         { "Prefabs/HostIcon", HostIconView },
+        { "Prefabs/Menus/JoinMenu", JoinMenuView },
+        { "Prefabs/Menus/HostMenu", HostMenuView },
     };
 }
