@@ -266,8 +266,9 @@ public class JoinMenu : MonoBehaviour
 		switch (result) {
 		case PopupDialog.PopupResult.Yes:
 			// The Yes result belongs to this popup's single "Cancel" button, so it cancels the
-			// pending join.
+			// pending join; back to Idle, so CheckNetwork does not report the cancel as a failure.
 			Matchmaking.Cancel();
+			state = State.Idle;
 			break;
 		case PopupDialog.PopupResult.Abort:
 			break;
