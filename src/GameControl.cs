@@ -199,7 +199,8 @@ public class GameControl : MonoBehaviour {
             joinRequestPopup = null;
         }
 
-        if (Matchmaking.HaveInvitation()) {
+        // Once per invitation: invite stays set from the guest prompt until the join ends.
+        if (Matchmaking.HaveInvitation() && !invite) {
             // Works out whether one more seat is left after the host and the invite's guests.
             // Example: 4 players with 1 invite guest gives 4-(1+1)=2, which is more than 1, so the
             // local-guest prompt is shown.
@@ -207,6 +208,7 @@ public class GameControl : MonoBehaviour {
             Matchmaking.SetGuest(0);
             if (supportedPlayers - (1 + Matchmaking.GetInviteGuest()) > 1)
             {
+                invite = true;
                 Util.Popup(InviteGuestCallback, "This game can have two more players join in. Will you be playing with a local guest on this machine?", "YES_caps", "NO_caps", true);
             }
             else
