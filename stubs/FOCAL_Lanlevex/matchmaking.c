@@ -54,9 +54,12 @@ static int init(void)
 	struct sockaddr_un a;
 	struct timeval tv = { 1, 0 };
 	struct stat st;
-	char *c;
-	if (fd >= 0) return 1;
-	if (d && *d) snprintf(dir, 390, "%s/mm", d); else snprintf(dir, 390, "%s/focal-online/mm", t && *t ? t : "/tmp");
+	char *c, want[390];
+	if (d && *d) snprintf(want, 390, "%s/mm", d); else snprintf(want, 390, "%s/focal-online/mm", t && *t ? t : "/tmp");
+	if (fd >= 0 && !strcmp(want, dir)) return 1;
+	/* The setting changed (a test's next data folder): leave the old folder. */
+	if (fd >= 0) { MatchmakingCancel(); close(fd); fd = -1; }
+	strcpy(dir, want);
 	for (c = dir + 1; (c = strchr(c, '/')); *c++ = '/') { *c = 0; mkdir(dir, 0777); }
 	mkdir(dir, 0777);
 	if (stat(dir, &st)) return 0;
@@ -64,11 +67,11 @@ static int init(void)
 	dirid[1] = st.st_ino;
 	if (!n || !*n) n = getenv("USER");
 	snprintf(myname, sizeof myname, "%s", n && *n ? n : "Player");
+	if (!me) atexit(bye);
 	me = getpid();
 	if ((fd = socket(AF_UNIX, SOCK_DGRAM, 0)) < 0) return 0;
 	if (bind(fd, (struct sockaddr *)&a, addr(&a, me)) < 0) { close(fd); fd = -1; return 0; }
 	setsockopt(fd, SOL_SOCKET, SO_SNDTIMEO, &tv, sizeof tv);
-	atexit(bye);
 	return 1;
 }
 
