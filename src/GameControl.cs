@@ -208,8 +208,8 @@ public class GameControl : MonoBehaviour {
             Matchmaking.SetGuest(0);
             if (supportedPlayers - (1 + Matchmaking.GetInviteGuest()) > 1)
             {
-                invite = true;
                 Util.Popup(InviteGuestCallback, "This game can have two more players join in. Will you be playing with a local guest on this machine?", "YES_caps", "NO_caps", true);
+                invite = true;
             }
             else
             {
