@@ -1,0 +1,132 @@
+// Network play: the test's program is one player, a second start (Player.dll, typed input) on the
+// same online folder the other; the stand-in holds one session per process.
+using System;
+using System.Diagnostics;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class NetworkTests
+{
+    static readonly string[] openMultiplayer = { "wait 10", "DownArrow", "RightArrow", "Return" };
+    static readonly string[] hostAsteroids = { "Tab", "Return", "Return", "Return", "Escape", "Escape" };
+
+    /// <summary>A second start named Bob; Type returns its screen after the last command.</summary>
+    sealed class Peer : IDisposable
+    {
+        readonly Process process;
+
+        public Peer(string data)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("dotnet", "Player.dll --data " + TestHost.NewFolder());
+            info.WorkingDirectory = AppContext.BaseDirectory;
+            info.RedirectStandardInput = info.RedirectStandardOutput = info.RedirectStandardError = true;
+            info.Environment["FOCAL_ONLINE_DIR"] = Path.Combine(data, "online");
+            info.Environment["FOCAL_PLAYER_NAME"] = "Bob";
+            process = Process.Start(info);
+            process.BeginErrorReadLine();
+        }
+
+        public string Type(params string[] commands)
+        {
+            foreach (string command in commands)
+                process.StandardInput.WriteLine(command);
+            process.StandardInput.WriteLine("wait 0");
+            string screen = "", line;
+            while ((line = process.StandardOutput.ReadLine()) != null && line != "$ wait 0")
+                screen = line.StartsWith("$ ") ? "" : screen + line + "\n";
+            return screen;
+        }
+
+        public void Dispose()
+        {
+            process.StandardInput.Close();
+            process.WaitForExit();
+        }
+    }
+
+    [Fact]
+    public void HostedGameIsJoinedAcceptedAndLeft()
+    {
+        string data = TestHost.Boot();
+        using (Peer bob = new Peer(data))
+        {
+            TestHost.Type(openMultiplayer);
+            TestHost.Type(hostAsteroids);
+            Assert.Equal(Matchmaking.State.Hosting, Matchmaking.GetState());
+            Assert.Contains("Hosting", TestHost.Screen);
+            Assert.Contains(Matchmaking.GetMyName() + "\n> Asteroids (Arcade)", bob.Type(openMultiplayer));
+            bob.Type("Return");
+            TestHost.Type("wait 1");
+            Assert.Equal(Matchmaking.State.JoinRequest, Matchmaking.GetState());
+            Assert.Contains("Bob has joined you for a game of Asteroids (Arcade).", TestHost.Screen);
+            TestHost.Type("LeftArrow", "Return");
+            Assert.Equal(Matchmaking.State.Gaming, Matchmaking.GetState());
+            Assert.Equal(GameControl.SCENE_Game, Application.loadedLevel);
+            Assert.True(GameControl.networkPlay);
+            Assert.Equal("", bob.Type("wait 1").Trim());
+        }
+        TestHost.Type("wait 1", "Return");
+        Assert.Equal(Matchmaking.State.Failed, Matchmaking.GetState());
+    }
+
+    [Fact]
+    public void DeclinedJoinFailsAndCancelledJoinIsNoFailure()
+    {
+        using (Peer bob = new Peer(TestHost.Boot()))
+        {
+            bob.Type(openMultiplayer);
+            bob.Type(hostAsteroids);
+            TestHost.Type(openMultiplayer);
+            TestHost.Type("Return");
+            Assert.Equal(Matchmaking.State.Joining, Matchmaking.GetState());
+            Assert.Contains("has joined you", bob.Type("wait 1"));
+            bob.Type("Return");
+            TestHost.Type("wait 1");
+            Assert.Equal(Matchmaking.State.Failed, Matchmaking.GetState());
+            Assert.Contains("Could not join game.", TestHost.Screen);
+
+            bob.Type("Return");
+            bob.Type(hostAsteroids);
+            TestHost.Type("Return", "F5", "Return");
+            Assert.Contains("has joined you", bob.Type("wait 1"));
+            TestHost.Type("Return", "wait 1");
+            Assert.Equal(Matchmaking.State.Failed, Matchmaking.GetState());
+            Assert.DoesNotContain("Could not join game.", TestHost.Screen);
+            string hostScreen = bob.Type("wait 1");
+            Assert.DoesNotContain("has joined you", hostScreen);
+            Assert.Contains("Hosting", hostScreen);
+        }
+    }
+
+    [Fact]
+    public void InvitationForFourPlayersAsksForAGuestOnceAndJoins()
+    {
+        using (Peer bob = new Peer(TestHost.Boot()))
+        {
+            TestHost.Type("wait 10", "W", "DownArrow", "RightArrow", "Return", "Tab", "Return", "DownArrow", "Return", "Return");
+            Assert.Equal(1, Matchmaking.GetGuest());
+            Assert.Contains("Will you be playing with a local guest", bob.Type("wait 10"));
+            bob.Type("Return");
+            TestHost.Type("wait 1");
+            Assert.Contains("Bob has joined you for a game of Warlords (Arcade).", TestHost.Screen);
+            TestHost.Type("Return");
+        }
+    }
+
+    [Fact]
+    public void OnlyOwnedGamesAreOfferedAndListed()
+    {
+        using (Peer bob = new Peer(TestHost.Boot()))
+        {
+            TestHost.Type(openMultiplayer);
+            TestHost.Type("Tab");
+            Assert.Contains("Air-Sea Battle", TestHost.Screen);
+            Assert.DoesNotContain("Air Raiders", TestHost.Screen);
+            Matchmaking.Host(120);
+            Assert.Contains("No hosted games found", bob.Type(openMultiplayer));
+            Matchmaking.Host(12);
+            Assert.Contains(Matchmaking.GetMyName() + "\n> Pong", bob.Type("F5", "wait 1"));
+        }
+    }
+}
