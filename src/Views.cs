@@ -42,5 +42,7 @@ public static partial class Views
         { "Prefabs/Menus/ConfigMenuButtons/Controls/5200DpadBar", DpadBar5200 },
         { "Prefabs/Menus/ConfigMenuButtons/Controls/5200SensitivityBar", SensitivityBar5200 },
         { "Prefabs/Menus/ConfigMenuButtons/Controls/5200KeypadButton", () => InputSourceRow("5200KeypadButton", 1) },
+        { "Prefabs/Menus/JoinMenu", JoinMenuView },
+        { "Prefabs/Menus/HostMenu", HostMenuView },
     };
 }
