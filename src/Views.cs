@@ -35,5 +35,6 @@ public static partial class Views
         { "Prefabs/Menus/PopUpDialog", PopUpDialog },
         { "Prefabs/Background/Cube", BackgroundCube },
         { "Prefabs/HostIcon", HostIconView },
+        { "Prefabs/Menus/MainOptionsMenu", MainOptionsMenuView },
     };
 }

@@ -1,0 +1,58 @@
+using UnityEngine;
+
+/// <summary>
+/// The options views: MainOptionsMenu and the submenus in its prefab fields (Settings, Lanlevex
+/// 2600/5200 options, Audio, Display), each with its own button panel; the lists come from ListMenu.
+/// The root is named "OptionsMenu", the name of its Animator states.
+/// </summary>
+public static partial class Views
+{
+    public static GameObject MainOptionsMenuView()
+    {
+        GameObject root = ViewParts.Node("OptionsMenu", null);
+        root.AddComponent<Animator>();
+        MainOptionsMenu menu = root.AddComponent<MainOptionsMenu>();
+        menu.controlsMenuPrefab = (GameObject)Resources.Load("Prefabs/Menus/ControlsMenu");
+        GameObject settings = OptionsSubmenu("SettingsMenu");
+        SettingsMenu settingsMenu = settings.AddComponent<SettingsMenu>();
+        settingsMenu.SettingButtonPanelPrefab = OptionsButtons("SettingButtonPanel", "Back", "Defaults", "Reset Scores");
+        menu.settingsMenuPrefab = settings;
+        GameObject lanlevex = OptionsSubmenu("Lanlevex2600Options");
+        lanlevex.AddComponent<Lanlevex2600Options>().lanlevexButtonPanelPrefab = OptionsButtons("LanlevexButtonPanel", "Back", "Default");
+        menu.lanlevexMenuPrefab = lanlevex;
+        GameObject audio = OptionsSubmenu("AudioMenu");
+        audio.AddComponent<AudioMenu>().audioButtonPanelPrefab = OptionsButtons("AudioButtonPanel", "Back", "Default");
+        menu.audioMenuPrefab = audio;
+        GameObject display = OptionsSubmenu("DisplayMenu");
+        display.AddComponent<DisplayMenu>().displayButtonPanelPrefab = OptionsButtons("DisplayButtonPanel", "Back", "Default");
+        menu.displayMenuPrefab = display;
+
+        GameObject panel = ViewParts.Node("Menu Frame", ViewParts.Node("Frame", root));
+        panel.AddComponent<ButtonPanel>();
+        string[] buttons = { "Controls", "Settings", "Display", "Audio", "Back" };
+        for (int i = 0; i < buttons.Length; i++)
+            ViewParts.Button(buttons[i], panel, buttons[i], -40 * i);
+        return root;
+    }
+
+    static GameObject OptionsSubmenu(string name)
+    {
+        GameObject menu = ViewParts.Node(name, null, 600, 400);
+        menu.AddComponent<Animator>();
+        return menu;
+    }
+
+    /// <summary>
+    /// A submenu's button panel, shown and hidden by its Animator states.
+    /// </summary>
+    static GameObject OptionsButtons(string name, params string[] buttons)
+    {
+        GameObject panel = ViewParts.Node(name, null);
+        panel.AddComponent<CanvasGroup>();
+        panel.AddComponent<Animator>();
+        panel.AddComponent<ButtonPanel>();
+        for (int i = 0; i < buttons.Length; i++)
+            ViewParts.Button(buttons[i], panel, buttons[i], -40 * i);
+        return panel;
+    }
+}
