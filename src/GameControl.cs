@@ -1164,6 +1164,8 @@ public class GameControl : MonoBehaviour {
                         }
                     }
                 }
+                // The 5200 options are kept only in the DLC file, so it is read after the newest file too.
+                if (filename == settingsFilename.Length - 1) LoadDLCData();
             }
             catch (Exception ex)
             {
