@@ -49,6 +49,7 @@ namespace UnityEngine
         {
             int index = s_sceneNames.IndexOf(name);
             if (index < 0) { Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings."); return; }
+            if (!s_loadedOnce) Screen.Restore();
             foreach (GameObject g in roots.ToArray()) if (!g.keep) DestroyNow(g, true);
             deferAwake++;
             try { s_sceneBuilders[index](); }

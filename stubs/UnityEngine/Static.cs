@@ -129,11 +129,21 @@ namespace UnityEngine
             }
         }
 
+        // As the Unity player keeps its screen mode between runs, SetResolution writes it to the data folder and the first scene load reads it back.
         public static void SetResolution(int width, int height, bool fullscreen)
         {
             EngineHost.screenWidth = width;
             EngineHost.screenHeight = height;
             fullScreen = fullscreen;
+            System.IO.File.WriteAllText(System.IO.Path.Combine(EngineHost.dataPath, "screenmode"), width + " " + height + " " + fullscreen);
+        }
+
+        internal static void Restore()
+        {
+            string path = System.IO.Path.Combine(EngineHost.dataPath, "screenmode");
+            string[] mode = System.IO.File.Exists(path) ? System.IO.File.ReadAllText(path).Split(' ') : null;
+            fullScreen = mode == null || bool.Parse(mode[2]);
+            if (mode != null) { EngineHost.screenWidth = int.Parse(mode[0]); EngineHost.screenHeight = int.Parse(mode[1]); }
         }
     }
 
