@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The options views: MainOptionsMenu and the submenus in its prefab fields (Settings, Lanlevex
@@ -35,6 +36,17 @@ public static partial class Views
         return root;
     }
 
+    /// <summary>
+    /// A slider bar (faded by its CanvasGroup) with a Text that draws it on the printed screen.
+    /// </summary>
+    public static void SliderBar(GameObject bar, GameObject background)
+    {
+        bar.AddComponent<CanvasGroup>();
+        SliderBarText text = ViewParts.Label("Fill", bar, "").gameObject.AddComponent<SliderBarText>();
+        text.bar = bar.GetComponent<RectTransform>();
+        text.background = background.GetComponent<RectTransform>();
+    }
+
     static GameObject OptionsSubmenu(string name)
     {
         GameObject menu = ViewParts.Node(name, null, 600, 400);
@@ -54,5 +66,21 @@ public static partial class Views
         for (int i = 0; i < buttons.Length; i++)
             ViewParts.Button(buttons[i], panel, buttons[i], -40 * i);
         return panel;
+    }
+}
+
+/// <summary>
+/// Stands in for a slider bar's art: its Text shows in nine cells how far the bar reaches across
+/// the slider background.
+/// </summary>
+public class SliderBarText : MonoBehaviour
+{
+    public RectTransform bar;
+    public RectTransform background;
+
+    void LateUpdate()
+    {
+        int cells = (int)(9 * bar.rect.width / background.rect.width + 0.5f);
+        GetComponent<Text>().text = new string('#', cells) + new string('-', 9 - cells);
     }
 }

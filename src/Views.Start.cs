@@ -191,9 +191,9 @@ public static partial class Views
     {
         GameObject row = ViewParts.Button("ListViewSlider", null, null, 0);
         ViewParts.Label("Heading_ignore", row, "");
-        ViewParts.Node("SliderBG_ignore", row, 200, 20);
-        ViewParts.Node("Slider_normal_disabled", row, 200, 20).AddComponent<CanvasGroup>();
-        ViewParts.Node("Slider_highlight_pressed", row, 200, 20).AddComponent<CanvasGroup>();
+        GameObject background = ViewParts.Node("SliderBG_ignore", row, 200, 20);
+        SliderBar(ViewParts.Node("Slider_normal_disabled", row, 200, 20), background);
+        SliderBar(ViewParts.Node("Slider_highlight_pressed", row, 200, 20), background);
         return row;
     }
 
