@@ -1166,6 +1166,8 @@ public class GameControl : MonoBehaviour {
                         }
                     }
                 }
+                // The 5200 options are kept only in the DLC file, so it is read after the newest file too.
+                if (filename == settingsFilename.Length - 1) LoadDLCData();
             }
             catch (Exception ex)
             {

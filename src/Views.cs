@@ -44,5 +44,6 @@ public static partial class Views
         { "Prefabs/Menus/ConfigMenuButtons/Controls/5200KeypadButton", () => InputSourceRow("5200KeypadButton", 1) },
         { "Prefabs/Menus/JoinMenu", JoinMenuView },
         { "Prefabs/Menus/HostMenu", HostMenuView },
+        { "Prefabs/Menus/MainOptionsMenu", MainOptionsMenuView },
     };
 }
