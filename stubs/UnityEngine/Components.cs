@@ -15,16 +15,18 @@ namespace UnityEngine
         public float speed { get; set; } = 1f;
         public void Play(string stateName) { m_state = stateName; m_time = 0f; }
         public void SetBool(string name, bool value) { m_bools[name] = value; }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { m_name = m_state, m_normalizedTime = m_time / 0.25f }; }
+        public bool GetBool(string name) { return m_bools.TryGetValue(name, out bool v) && v; }
+        // A state played backwards (speed -1) reports that speed; its normalizedTime still runs from 0 to 1.
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { m_name = m_state, m_normalizedTime = m_time / 0.25f, m_speed = speed }; }
     }
 
     public struct AnimatorStateInfo
     {
         internal string m_name;
-        internal float m_normalizedTime;
+        internal float m_normalizedTime, m_speed;
         public bool IsName(string name) { return m_name != null && (name == m_name || name == "Base Layer." + m_name); }
         public float normalizedTime { get { return m_normalizedTime; } }
-        public float speed { get { return 1f; } }
+        public float speed { get { return m_speed; } }
     }
 
     public sealed class AudioClip : Object { }

@@ -71,7 +71,7 @@ namespace UnityEngine
                 if (Live(mb) && mb.awoken && !mb.started) { mb.started = true; Send(mb, "Start"); }
             Phase("FixedUpdate");
             Phase("Update");
-            foreach (Animator a in All<Animator>()) if (a.enabled) a.m_time += Time.deltaTime * a.speed;
+            foreach (Animator a in All<Animator>()) if (a.enabled) a.m_time += Time.deltaTime * Math.Abs(a.speed);
             Phase("LateUpdate");
             foreach (Event e in Input.Events()) { Event.current = e; Phase("OnGUI"); }
             Event.current = null;
