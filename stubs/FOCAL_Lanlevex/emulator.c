@@ -20,16 +20,20 @@ static struct {
 	char path[512], res[128], name[128], settings[256];
 } e = { .game = -1, .start = 1, .minPlayers = 1, .bank = -1 };
 
+static void copy(char *d, size_t n, const char *s) { snprintf(d, n, "%s", s ? s : ""); }
+
+/* The setting is read at each call, so a test may point it at a file of its own. */
 void focal_log(const char *fmt, ...)
 {
 	static FILE *f;
-	static int opened;
+	static char path[512];
 	va_list ap;
-	if (!opened) {
-		const char *p = getenv("FOCAL_EMULATOR_LOG");
-		opened = 1;
-		if (p && *p)
-			f = (!strcmp(p, "-") || !strcmp(p, "stderr")) ? stderr : fopen(p, "a");
+	const char *p = getenv("FOCAL_EMULATOR_LOG");
+	if (strcmp(path, p ? p : "")) {
+		if (f && f != stderr)
+			fclose(f);
+		copy(path, sizeof path, p);
+		f = !*path ? NULL : (!strcmp(path, "-") || !strcmp(path, "stderr")) ? stderr : fopen(path, "a");
 	}
 	if (!f)
 		return;
@@ -39,8 +43,6 @@ void focal_log(const char *fmt, ...)
 	fputc('\n', f);
 	fflush(f);
 }
-
-static void copy(char *d, size_t n, const char *s) { snprintf(d, n, "%s", s ? s : ""); }
 
 /* The option menu: entries are computed from the settings word and the player counts. */
 enum { O_GAME, O_PLAYERS, O_LEFT, O_RIGHT, O_TV, O_SKILL };
