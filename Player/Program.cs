@@ -2,7 +2,7 @@
 // first scene and runs 1/60 s frames; it reads typed commands on standard input (a KeyCode name is
 // pressed for one frame, "wait S" runs S seconds, "quit" or end of input stops) and after each one
 // prints the visible texts of the screen (active, not under a transparent CanvasGroup or a panel
-// animated off screen), "> " marking the highlighted button and "* " a pressed one.
+// animated off screen; a disabled Text is not drawn), "> " marking the highlighted button and "* " a pressed one.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -101,7 +101,7 @@ public static class Program
         if (animator != null && IsHidden(animator, t.name.Replace("(Clone)", "")))
             return;
         Text text = t.GetComponent<Text>();
-        if (text != null && !string.IsNullOrEmpty(text.text))
+        if (text != null && text.enabled && !string.IsNullOrEmpty(text.text))
             sb.Append(Mark(t)).Append(text.text.Replace("\n", " | ")).Append('\n');
         foreach (Transform child in t)
             AppendTexts(child, sb);
