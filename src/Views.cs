@@ -12,7 +12,7 @@ public static partial class Views
     public static readonly KeyValuePair<string, Action>[] scenes = new KeyValuePair<string, Action>[] {
         new KeyValuePair<string, Action>("Logos", Logos),
         new KeyValuePair<string, Action>("MainScene", MainScene),
-        new KeyValuePair<string, Action>("GameScene", () => { }),
+        new KeyValuePair<string, Action>("GameScene", GameScene),
     };
 
     public static readonly Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>>() {
@@ -35,5 +35,20 @@ public static partial class Views
         { "Prefabs/Menus/PopUpDialog", PopUpDialog },
         { "Prefabs/Background/Cube", BackgroundCube },
         { "Prefabs/HostIcon", HostIconView },
+        { "Prefabs/Menus/GameSelectMenu", GameSelectMenuView },
+        { "Prefabs/Menus/LanlevexConsole", LanlevexConsole },
+        { "Prefabs/Bezels/Lanlevex5200Keypad", () => Keypad("Lanlevex5200Keypad", 0, "P1_Lanlevex5200_Keypad_Intro", "P1_Lanlevex5200_Keypad_OutroRev") },
+        { "Prefabs/Bezels/P2_Lanlevex5200Keypad", () => Keypad("P2_Lanlevex5200Keypad", 1, "P2_Lanlevex5200_Keypad_Intro", "P2_Lanlevex5200_Keypad_Outro") },
+        { "Prefabs/Bezels/AsteroidsBezel", Bezel }, { "Prefabs/Bezels/AsteroidsDeluxeBezel", Bezel }, { "Prefabs/Bezels/BlackWidowBezel", Bezel },
+        { "Prefabs/Bezels/CentipedeBezel", Bezel }, { "Prefabs/Bezels/CrystalCastlesBezel", Bezel }, { "Prefabs/Bezels/GravitarBezel", Bezel },
+        { "Prefabs/Bezels/LiberatorBezel", Bezel }, { "Prefabs/Bezels/LunarLanderBezel", Bezel }, { "Prefabs/Bezels/MajorHavocBezel", Bezel },
+        { "Prefabs/Bezels/MillipedeBezel", Bezel }, { "Prefabs/Bezels/MissileCommandBezel", Bezel }, { "Prefabs/Bezels/TempestBezel", Bezel },
+        { "Prefabs/Bezels/PongBezel", Bezel }, { "Prefabs/Bezels/RedBaronBezel", Bezel }, { "Prefabs/Bezels/SpaceDuelBezel", Bezel },
+        { "Prefabs/Bezels/Sprint2Bezel", Bezel }, { "Prefabs/Bezels/SuperBreakoutBezel", Bezel }, { "Prefabs/Bezels/WarlordsBezel", Bezel },
+        { "Prefabs/Bezels/AvalancheBezel", Bezel }, { "Prefabs/Bezels/LanlevexBaseballBezel", Bezel }, { "Prefabs/Bezels/LanlevexBasketballBezel", Bezel },
+        { "Prefabs/Bezels/CanyonBomberBezel", Bezel }, { "Prefabs/Bezels/DestroyerBezel", Bezel }, { "Prefabs/Bezels/DominosBezel", Bezel },
+        { "Prefabs/Bezels/FireTruckBezel", Bezel }, { "Prefabs/Bezels/LanlevexFootballBezel", Bezel }, { "Prefabs/Bezels/MazeInvadersBezel", Bezel },
+        { "Prefabs/Bezels/MonteCarloBezel", Bezel }, { "Prefabs/Bezels/PoolSharkBezel", Bezel }, { "Prefabs/Bezels/SkyDiverBezel", Bezel },
+        { "Prefabs/Bezels/LanlevexSoccerBezel", Bezel }, { "Prefabs/Bezels/SuperBugBezel", Bezel }, { "Prefabs/Bezels/Lanlevex5200Bezel", Bezel },
     };
 }
