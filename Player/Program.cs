@@ -2,8 +2,8 @@
 // first scene and runs 1/60 s frames; it reads typed commands on standard input (a KeyCode name is
 // pressed for one frame, "wait S" runs S seconds, "quit" or end of input stops) and after each one
 // prints the visible texts of the screen (active, not under a transparent CanvasGroup or a panel
-// animated off screen, inside a RectMask2D above), "> " marking the highlighted button and "* " a
-// pressed one, and "[image WxH scale S]" for a shown sprite.
+// animated off screen, inside a RectMask2D above; a disabled Text is not drawn), "> " marking the
+// highlighted button and "* " a pressed one, and "[image WxH scale S]" for a shown sprite.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -104,7 +104,7 @@ public static class Program
         if (t.GetComponent<RectMask2D>() != null)
             ((RectTransform)t).GetWorldCorners(clip = new Vector3[4]);
         Text text = t.GetComponent<Text>();
-        if (text != null && !string.IsNullOrEmpty(text.text) && (clip == null || Inside(t.position, clip)))
+        if (text != null && text.enabled && !string.IsNullOrEmpty(text.text) && (clip == null || Inside(t.position, clip)))
             sb.Append(Mark(t)).Append(text.text.Replace("\n", " | ")).Append('\n');
         Image image = t.GetComponent<Image>();
         if (image != null && image.enabled && image.sprite != null)
