@@ -64,10 +64,13 @@ public class NetworkTests
             Assert.Equal(Matchmaking.State.Gaming, Matchmaking.GetState());
             Assert.Equal(GameControl.SCENE_Game, Application.loadedLevel);
             Assert.True(GameControl.networkPlay);
-            Assert.Equal("", bob.Type("wait 1").Trim());
+            Assert.Contains("1P Start", bob.Type("wait 1"));
         }
-        TestHost.Type("wait 1", "Return");
+        TestHost.Type("wait 1");
+        Assert.Contains("Bob has left the game.", TestHost.Screen);
+        TestHost.Type("Return", "wait 1");
         Assert.Equal(Matchmaking.State.Failed, Matchmaking.GetState());
+        Assert.Equal(GameControl.SCENE_Start, Application.loadedLevel);
     }
 
     [Fact]

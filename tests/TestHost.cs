@@ -25,6 +25,10 @@ static class TestHost
     public static string Boot(string dataPath = null)
     {
         EngineHost.Reset();
+        // What a fresh process starts with.
+        GameControl.networkPlay = false;
+        ButtonPanel.isPopupActive = false;
+        ButtonPanel.popupDialog = null;
         dataPath = dataPath ?? NewFolder();
         setenv("FOCAL_ONLINE_DIR", Path.Combine(dataPath, "online"), 1);
         Program.Start(dataPath, 1920, 1080);
