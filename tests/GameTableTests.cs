@@ -43,4 +43,20 @@ public class GameTableTests
         Assert.NotEmpty(asteroids.keyboardButtonMappings);
         Assert.NotEmpty(asteroids.gamepadButtonMappings);
     }
+
+    [Fact]
+    public void AButtonOnTheMouseTabDrivesWhatItDrivesOnTheKeyboard()
+    {
+        foreach (GameInfo.Game game in GameInfo.games)
+        {
+            if (game.mouseButtonLayout == null)
+                continue;
+            foreach (InputSource mouse in game.mouseButtonLayout.inputSources)
+                foreach (ButtonSource m in mouse.buttonSources)
+                    foreach (InputSource key in game.keyboardButtonLayout.inputSources)
+                        foreach (ButtonSource k in key.buttonSources)
+                            if (k.buttonTextString == m.buttonTextString && m.emulatorButtonID >= 0)
+                                Assert.True(k.emulatorButtonID == m.emulatorButtonID && k.emulatorButtonType == m.emulatorButtonType, game.itemName + ": " + m.buttonTextString);
+        }
+    }
 }
