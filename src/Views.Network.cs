@@ -58,13 +58,7 @@ public static partial class Views
         menu.AddComponent<HostMenu>().hostEntryPrefab = ViewParts.Button("HostEntry", null, "", 0);
         GameObject list = ViewParts.Node("ListViewPanel_ignore", menu);
         list.AddComponent<CanvasGroup>();
-        GameObject frame = ViewParts.Node("Frame", list);
-        frame.AddComponent<ButtonPanel>();
-        ViewParts.Button("Up", frame, null, 40);
-        ViewParts.Button("None", frame, null, 0);
-        ViewParts.Button("Down", frame, null, -40);
-        GameObject window = ViewParts.Node("Window", ViewParts.Node("Menu Frame_ignore", frame), 600, 400);
-        ViewParts.Node("ScrollPane", window).AddComponent<ButtonPanel>();
+        ListFrame(list);
         GameObject toggles = ViewParts.Node("TogglePanel_ignore", menu);
         toggles.AddComponent<ButtonPanel>();
         ViewParts.Button("Public", toggles, "MATCH", 0);

@@ -160,6 +160,15 @@ public static partial class Views
     {
         GameObject panel = ViewParts.Node("ListViewPanel", null);
         panel.AddComponent<Animator>();
+        ListFrame(panel);
+        return panel;
+    }
+
+    /// <summary>
+    /// A list's "Frame" (ButtonPanel: Up, None, Down) and its "Menu Frame_ignore/Window/ScrollPane".
+    /// </summary>
+    public static void ListFrame(GameObject panel)
+    {
         GameObject frame = ViewParts.Node("Frame", panel);
         frame.AddComponent<ButtonPanel>();
         ViewParts.Button("Up", frame, null, 40);
@@ -167,7 +176,6 @@ public static partial class Views
         ViewParts.Button("Down", frame, null, -40);
         GameObject window = ViewParts.Node("Window", ViewParts.Node("Menu Frame_ignore", frame), 600, 400);
         ViewParts.Node("ScrollPane", window).AddComponent<ButtonPanel>();
-        return panel;
     }
 
     /// <summary>
