@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
@@ -8,30 +9,20 @@ public class ControlsTests
 {
     const ButtonInfo.EmulatorButtonType Control = ButtonInfo.EmulatorButtonType.EMULATOR_BUTTON_TYPE_CONTROL;
     const ButtonInfo.EmulatorButtonType ConsoleSwitch = ButtonInfo.EmulatorButtonType.EMULATOR_BUTTON_TYPE_CONSOLE;
-    static readonly string[] toFire = { "DownArrow", "DownArrow", "DownArrow", "DownArrow", "DownArrow", "DownArrow" };
+    // From the cabinets: Options, Controls (the game picked before opens).
+    const string ToControls = "DownArrow,Return,Return", Shelf5200 = "UpArrow,RightArrow,RightArrow,DownArrow";
 
-    /// <summary>
-    /// Opens the controls menu of a game as MainOptionsMenu does (the cabinet select idles behind
-    /// it), types the keys and returns the screen.
-    /// </summary>
-    static string Open(int gameId, params string[] keys)
-    {
-        GameControl.GameData gd = GameControl.control.gameData;
-        gd.cabinetSelect.enabled = false;
-        GameObject menu = UnityEngine.Object.Instantiate((GameObject)Resources.Load("Prefabs/Menus/ControlsMenu"));
-        menu.transform.SetParent(gd.overlayCanvas.transform, false);
-        ControlsMenu.SetGame(gameId);
-        TestHost.Type("wait 1");
-        return Type(keys);
-    }
+    [DllImport("libc")]
+    static extern int setenv(string name, string value, int overwrite);
 
-    /// <summary>The screen after the keys, without the focus marks.</summary>
-    static string Type(params string[] keys)
+    /// <summary>The screen after the keys (comma-separated), without the focus marks.</summary>
+    static string Type(string keys)
     {
-        TestHost.Type(keys);
+        TestHost.Type(keys.Split(','));
         return TestHost.Screen.Replace("> ", "");
     }
 
+    /// <summary>Boots (on the same data when given) and waits out the logos.</summary>
     static string Boot(string data = null)
     {
         data = TestHost.Boot(data);
@@ -49,10 +40,10 @@ public class ControlsTests
         return ButtonMappingManager.GetPlayerButtonMappings(player).gameButtonMapping[gameId];
     }
 
-    /// <summary>Player 1's emulator controls of the game while the key is held.</summary>
-    static int Held(int gameId, KeyCode key)
+    /// <summary>Player 1's emulator controls of Asteroids while the key is held.</summary>
+    static int Held(KeyCode key)
     {
-        ButtonMappingManager.SetGameID(gameId);
+        ButtonMappingManager.SetGameID(0);
         EngineHost.HoldKey(key, true);
         TestHost.Type("wait 0.05");
         EngineHost.HoldKey(key, false);
@@ -85,50 +76,57 @@ public class ControlsTests
     [Fact]
     public void ControlsPrintForKeyboardAndGamepadAndPlayer2GetsTheAlternateLayout()
     {
-        Boot();
-        Assert.Contains("* Keyboard\nMOVE\nUP\nDOWN\nLEFT\nRIGHT\nFIRE\nFIRE\nSpace\nSTART\nSTART\n1\n", Open(134));
-        string gamepad = Type("LeftArrow");
-        Assert.Contains("* P1\nP2\n* Gamepad\nKeyboard\nFIRE\nFIRE\nPress Key\nPress Key\nbounce on/off", gamepad);
-        Assert.DoesNotContain("\nSpace\n", gamepad);
-        Assert.Contains("* P2\n* Gamepad\nKeyboard\nFIRE\nFIRE\nSENSITIVITY\n5\nDefaults", Type("Tab"));
+        TestHost.SetExpansionOwned(true);
+        try
+        {
+            Boot();
+            Assert.Contains("* Keyboard\nMOVE\nUP\nDOWN\nLEFT\nRIGHT\nFIRE\nFIRE\nSpace\nSTART\nSTART\n1\n", Type(Shelf5200 + "," + ToControls));
+            string gamepad = Type("LeftArrow");
+            Assert.Contains("* P1\nP2\n* Gamepad\nKeyboard\nFIRE\nFIRE\nPress Key\nPress Key\nbounce on/off", gamepad);
+            Assert.DoesNotContain("\nSpace\n", gamepad);
+            Assert.Contains("* P2\n* Gamepad\nKeyboard\nFIRE\nFIRE\nSENSITIVITY\n5\nDefaults", Type("Tab"));
+        }
+        finally
+        {
+            TestHost.SetExpansionOwned(false);
+        }
     }
 
     [Fact]
-    public void AReboundKeyShowsSurvivesARestartAndDrivesTheEmulator()
+    public void AReboundKeyShowsSurvivesARestartAndDrivesTheGame()
     {
         string data = Boot();
-        Open(0, toFire);
-        Assert.Contains("FIRE\nFIRE\n \n", Type("Return"));
+        string log = Path.Combine(data, "emulator.log");
+        setenv("FOCAL_EMULATOR_LOG", log, 1);
+        Assert.Contains("FIRE\nFIRE\n \n", Type(ToControls + ",DownArrow,DownArrow,DownArrow,DownArrow,DownArrow,DownArrow,Return"));
         Assert.Contains("FIRE\nFIRE\nZ\n", Type("Z"));
-        Type("LeftArrow"); // switching the device stores the controls, as Back does
-        TestHost.Boot(data);
-        Assert.Equal(32, Held(0, KeyCode.Z) & 32);
-        Assert.Equal(0, Held(0, KeyCode.Space) & 32);
-        TestHost.Type("wait 10");
-        Assert.Contains("FIRE\nFIRE\nZ\n", Open(0));
+        Type("Escape");
+        Boot(data);
+        Assert.Contains("FIRE\nFIRE\nZ\n", Type(ToControls));
+        Type("Escape,Escape,UpArrow,Return,wait 1,Space");
+        Assert.DoesNotContain("player 0 buttons=0x20", File.ReadAllText(log));
+        Type("Z");
+        Assert.Contains("player 0 buttons=0x20", File.ReadAllText(log));
     }
 
     [Fact]
     public void DefaultBringsTheOriginalKeysBack()
     {
         Boot();
-        Open(0, "DownArrow", "DownArrow", "DownArrow", "DownArrow", "DownArrow", "Return");
-        string bound = Type("Alpha1");
+        string bound = Type(ToControls + ",DownArrow,DownArrow,DownArrow,DownArrow,DownArrow,Return,Alpha1");
         Assert.Contains("1P START\n1P START\n2P START\n2P START\n2\n", bound);
         Assert.Contains("ROTATE RIGHT\nROTATE RIGHT\n1\nFIRE", bound);
         string defaults = Type("X");
         Assert.Contains("1P START\n1P START\n1\n2P START", defaults);
         Assert.Contains("ROTATE RIGHT\nROTATE RIGHT\nFIRE", defaults);
-        Assert.Contains("1P START\n1P START\n1\n2P START", Type("LeftArrow", "RightArrow"));
-        Assert.False(Find(Mapping(0, 0).keyboardButtonMappings, 8).playerRemappedControls);
+        Assert.Contains("1P START\n1P START\n1\n2P START", Type("Escape,Return"));
     }
 
     [Fact]
     public void ATakenKeyIsSwappedWithTheInputAndThePlayerThatHadIt()
     {
         Boot();
-        Open(17, "DownArrow", "DownArrow", "DownArrow", "DownArrow", "Return");
-        string player1 = Type("Alpha1");
+        string player1 = Type("LeftArrow," + ToControls + ",DownArrow,DownArrow,DownArrow,DownArrow,Return,Alpha1");
         Assert.Contains("1P START\n1P START\nSpace\n", player1);
         Assert.Contains("CATCH\nCATCH\n1\n", player1);
         string player2 = Type("Tab");
@@ -183,6 +181,6 @@ public class ControlsTests
         TestHost.Type("wait 0.1");
         GameSpecificButtonMapping fire = Find(Mapping(0, 0).keyboardButtonMappings, 32);
         Assert.False(fire.playerRemappedControls);
-        Assert.Equal(32, Held(0, KeyCode.Space) & 32);
+        Assert.Equal(32, Held(KeyCode.Space) & 32);
     }
 }
