@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.InteropServices;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
@@ -12,8 +11,6 @@ public class ControlsTests
     // From the cabinets: Options, Controls (the game picked before opens).
     const string ToControls = "DownArrow,Return,Return", Shelf5200 = "UpArrow,RightArrow,RightArrow,DownArrow";
 
-    [DllImport("libc")]
-    static extern int setenv(string name, string value, int overwrite);
 
     /// <summary>The screen after the keys (comma-separated), without the focus marks.</summary>
     static string Type(string keys)
@@ -97,7 +94,7 @@ public class ControlsTests
     {
         string data = Boot();
         string log = Path.Combine(data, "emulator.log");
-        setenv("FOCAL_EMULATOR_LOG", log, 1);
+        TestHost.setenv("FOCAL_EMULATOR_LOG", log, 1);
         Assert.Contains("FIRE\nFIRE\n \n", Type(ToControls + ",DownArrow,DownArrow,DownArrow,DownArrow,DownArrow,DownArrow,Return"));
         Assert.Contains("FIRE\nFIRE\nZ\n", Type("Z"));
         Type("Escape");

@@ -2,16 +2,11 @@
 // and the 5200 keypad. The emulator stand-in logs what it receives to a file of the test's own.
 using System;
 using System.IO;
-using System.Runtime.InteropServices;
 using UnityEngine;
 using Xunit;
 
 public class GameTests
 {
-    [DllImport("libc")]
-    static extern int setenv(string name, string value, int overwrite);
-    [DllImport("FOCAL_Lanlevex")]
-    static extern void FOCAL_StandInSetDLCOwned(int appId, int owned);
 
     const string Shelf2600 = "UpArrow,RightArrow,DownArrow", Shelf5200 = "UpArrow,RightArrow,RightArrow,DownArrow";
     const string Quit = "Escape,DownArrow,Return,wait 1";
@@ -21,7 +16,7 @@ public class GameTests
     static void Boot()
     {
         log = Path.Combine(TestHost.Boot(), "emulator.log");
-        setenv("FOCAL_EMULATOR_LOG", log, 1);
+        TestHost.setenv("FOCAL_EMULATOR_LOG", log, 1);
         TestHost.Type("wait 10");
     }
 
@@ -42,9 +37,9 @@ public class GameTests
     // The expansion (arcade 120-133, 5200) owned for this test only.
     static void WithExpansion(Action test)
     {
-        FOCAL_StandInSetDLCOwned(0, 1);
+        TestHost.SetExpansionOwned(true);
         try { test(); }
-        finally { FOCAL_StandInSetDLCOwned(0, 0); }
+        finally { TestHost.SetExpansionOwned(false); }
     }
 
     // The game as the cabinet select launches it (the tests of rules skip the shelf).

@@ -1,13 +1,9 @@
 using System.IO;
-using System.Runtime.InteropServices;
 using UnityEngine;
 using Xunit;
 
 public class OptionsTests
 {
-    [DllImport("FOCAL_Lanlevex")]
-    static extern void FOCAL_StandInSetDLCOwned(int appId, int own);
-
     // From the cabinets of the last filter: Options, then the given keys.
     static void Options(params string[] keys)
     {
@@ -106,7 +102,7 @@ public class OptionsTests
     [Fact]
     public void Lanlevex5200OptionsAreKept()
     {
-        FOCAL_StandInSetDLCOwned(0, 1);
+        TestHost.SetExpansionOwned(true);
         try
         {
             string data = TestHost.Boot();
@@ -118,7 +114,7 @@ public class OptionsTests
         }
         finally
         {
-            FOCAL_StandInSetDLCOwned(0, 0);
+            TestHost.SetExpansionOwned(false);
         }
     }
 

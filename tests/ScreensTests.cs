@@ -1,13 +1,10 @@
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using UnityEngine;
 using Xunit;
 
 public class ScreensTests
 {
-    [DllImport("libc")]
-    static extern int setenv(string name, string value, int overwrite);
 
     static readonly string[] leaderboards = { "wait 10", "DownArrow", "RightArrow", "RightArrow", "Return", "wait 1" };
 
@@ -17,7 +14,7 @@ public class ScreensTests
         string online = Path.Combine(TestHost.Boot(), "online");
         Directory.CreateDirectory(online);
         File.WriteAllLines(Path.Combine(online, "leaderboards.txt"), lines);
-        setenv("FOCAL_PLAYER_NAME", "Me", 1);
+        TestHost.setenv("FOCAL_PLAYER_NAME", "Me", 1);
     }
 
     // Players P1..Pn with scores in rank order; "Me" takes rank me; friend sets every friend flag.

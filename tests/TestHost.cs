@@ -11,7 +11,7 @@ using Xunit;
 static class TestHost
 {
     [DllImport("libc")]
-    static extern int setenv(string name, string value, int overwrite);
+    public static extern int setenv(string name, string value, int overwrite);
 
     // The online stand-in answers "not owned"; only a test's own call sets the expansion owned.
     [DllImport("FOCAL_Lanlevex")]
