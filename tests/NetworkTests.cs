@@ -74,6 +74,35 @@ public class NetworkTests
     }
 
     [Fact]
+    public void ConsoleGameOptionsFollowTheHostAndItsQuitThroughThePauseMenuIsSeen()
+    {
+        using (Peer bob = new Peer(TestHost.Boot()))
+        {
+            bob.Type(openMultiplayer);
+            bob.Type("Tab", "UpArrow", "UpArrow", "Return", "Return", "Return", "Escape", "Escape");
+            TestHost.Type(openMultiplayer);
+            TestHost.Type("Return");
+            bob.Type("wait 1", "LeftArrow", "Return");
+            TestHost.Type("wait 1");
+            Assert.Contains("Waiting for host to start game.", TestHost.Screen);
+            bob.Type("wait 1", "RightArrow", "RightArrow");
+            TestHost.Type("wait 1");
+            Assert.Contains("Air-Sea Battle\n> Game\n3\nPlayers\n2\n", TestHost.Screen);
+            bob.Type("Return");
+            TestHost.Type("wait 1");
+            Assert.True(GameSelectMenu.gameStarted);
+            Assert.DoesNotContain("Players", TestHost.Screen);
+            Assert.DoesNotContain("Players", bob.Type("wait 1"));
+            Assert.Contains("> Resume\nMAIN MENU", bob.Type("Escape"));
+            bob.Type("DownArrow", "Return", "wait 1");
+            TestHost.Type("wait 1");
+            Assert.Contains("Bob has left the game.", TestHost.Screen);
+            TestHost.Type("Return", "wait 1");
+            Assert.Equal(GameControl.SCENE_Start, Application.loadedLevel);
+        }
+    }
+
+    [Fact]
     public void DeclinedJoinFailsAndCancelledJoinIsNoFailure()
     {
         using (Peer bob = new Peer(TestHost.Boot()))
