@@ -146,8 +146,6 @@ namespace UnityEngine
         }
         public void SetColor(string name, Color value) { m_colors[name] = value; }
         public void SetFloat(string name, float value) { m_floats[name] = value; }
-        public Color GetColor(string name) { return m_colors.TryGetValue(name, out Color c) ? c : new Color(0f, 0f, 0f, 0f); }
-        public float GetFloat(string name) { return m_floats.TryGetValue(name, out float f) ? f : 0f; }
     }
 
     public class Texture : Object
@@ -161,7 +159,6 @@ namespace UnityEngine
         internal Color32[] m_pixels;
         public Texture2D(int width, int height) { this.width = width; this.height = height; m_pixels = new Color32[width * height]; }
         public void SetPixels32(Color32[] colors) { m_pixels = (Color32[])colors.Clone(); }
-        public Color32[] GetPixels32() { return (Color32[])m_pixels.Clone(); }
         public void Apply() { }
     }
 

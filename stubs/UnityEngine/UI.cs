@@ -16,7 +16,6 @@ namespace UnityEngine.EventSystems
         static EventSystem s_current;
         GameObject m_selected;
         public static EventSystem current { get { if (!s_current) s_current = EngineHost.First<EventSystem>(); return s_current; } set { s_current = value; } }
-        public GameObject currentSelectedGameObject { get { return m_selected; } }
         public void SetSelectedGameObject(GameObject selected) { m_selected = selected; }
     }
 
@@ -63,8 +62,7 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour
     {
         public bool interactable { get; set; } = true;
-        public Graphic targetGraphic { get; set; }
-        public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
+        public Image image { get; set; }
     }
 
     public class Button : Selectable { }
