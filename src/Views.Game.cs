@@ -39,7 +39,7 @@ public static partial class Views
         GameObject panel = ViewParts.Node(name, parent);
         panel.AddComponent<ButtonPanel>();
         for (int i = 0; i < buttons.Length; i++)
-            ViewParts.Button(buttons[i], panel, name == "ListViewPanel" ? null : buttons[i], -40 * i);
+            ViewParts.Button(buttons[i], panel, buttons[i], -40 * i);
         return panel;
     }
 
@@ -60,16 +60,15 @@ public static partial class Views
     {
         GameObject menu = ViewParts.Node("GameSelect", null);
         menu.AddComponent<Animator>();
-        MenuHintBar hintBar = menu.AddComponent<MenuHintBar>();
-        hintBar.hintContainerPrefab = (GameObject)Resources.Load("Prefabs/HintBar/HintContainer");
-        hintBar.hintTextPrefab = (GameObject)Resources.Load("Prefabs/HintBar/HintText");
-        hintBar.hintKeyPrefab = (GameObject)Resources.Load("Prefabs/HintBar/HintKey");
-        hintBar.hintNavPrefab = (GameObject)Resources.Load("Prefabs/HintBar/HintNav");
-        hintBar.hintEnterPrefab = hintBar.hintKeyPrefab;
-        hintBar.iconSprites = new Sprite[4];
+        HintBar(menu);
         GameSelectMenu select = menu.AddComponent<GameSelectMenu>();
         select.menuHeading = ViewParts.Label("MenuHeading", menu, "").gameObject.AddComponent<MenuHeading>();
-        select.listViewPanel = Panel(menu, "ListViewPanel", "Up", "None", "Down");
+        // The arrows of the list, without text.
+        select.listViewPanel = ViewParts.Node("ListViewPanel", menu);
+        select.listViewPanel.AddComponent<ButtonPanel>();
+        ViewParts.Button("Up", select.listViewPanel, null, 40);
+        ViewParts.Button("None", select.listViewPanel, null, 0);
+        ViewParts.Button("Down", select.listViewPanel, null, -40);
         select.windowObject = ViewParts.Node("Window", menu, 600, 400);
         select.scrollAreaAnchor = ViewParts.Node("ScrollPane", select.windowObject);
         select.scrollAreaAnchor.AddComponent<ButtonPanel>();

@@ -32,6 +32,20 @@ public static partial class Views
         fader.AddComponent<Logos>();
     }
 
+    /// <summary>
+    /// A MenuHintBar on the object, with its hint prefabs (the Enter hint is a key hint).
+    /// </summary>
+    public static void HintBar(GameObject owner)
+    {
+        MenuHintBar hintBar = owner.AddComponent<MenuHintBar>();
+        hintBar.hintContainerPrefab = (GameObject)Resources.Load("Prefabs/HintBar/HintContainer");
+        hintBar.hintTextPrefab = (GameObject)Resources.Load("Prefabs/HintBar/HintText");
+        hintBar.hintKeyPrefab = (GameObject)Resources.Load("Prefabs/HintBar/HintKey");
+        hintBar.hintNavPrefab = (GameObject)Resources.Load("Prefabs/HintBar/HintNav");
+        hintBar.hintEnterPrefab = hintBar.hintKeyPrefab;
+        hintBar.iconSprites = new Sprite[4];
+    }
+
     public static void MainScene()
     {
         GameObject scene = new GameObject("Scene");
@@ -57,13 +71,7 @@ public static partial class Views
 
         ViewParts.Node("BackgroundCanvas", null);
         GameObject canvas = ViewParts.Node("OverlayCanvas", null);
-        MenuHintBar hintBar = canvas.AddComponent<MenuHintBar>();
-        hintBar.hintContainerPrefab = (GameObject)Resources.Load("Prefabs/HintBar/HintContainer");
-        hintBar.hintTextPrefab = (GameObject)Resources.Load("Prefabs/HintBar/HintText");
-        hintBar.hintKeyPrefab = (GameObject)Resources.Load("Prefabs/HintBar/HintKey");
-        hintBar.hintNavPrefab = (GameObject)Resources.Load("Prefabs/HintBar/HintNav");
-        hintBar.hintEnterPrefab = (GameObject)Resources.Load("Prefabs/HintBar/HintKey");
-        hintBar.iconSprites = new Sprite[4];
+        HintBar(canvas);
         GameObject heading = ViewParts.Label("MenuHeading", canvas, "").gameObject;
         heading.AddComponent<MenuHeading>();
     }
