@@ -34,6 +34,9 @@ public static partial class Views
         ViewParts.Node("FaderPanel", canvas).AddComponent<CanvasGroup>();
     }
 
+    /// <summary>
+    /// A ButtonPanel named name under parent, with a button for each name, top to bottom.
+    /// </summary>
     static GameObject Panel(GameObject parent, string name, params string[] buttons)
     {
         GameObject panel = ViewParts.Node(name, parent);

@@ -28,11 +28,7 @@ public static partial class Views
         display.AddComponent<DisplayMenu>().displayButtonPanelPrefab = OptionsButtons("DisplayButtonPanel", "Back", "Default");
         menu.displayMenuPrefab = display;
 
-        GameObject panel = ViewParts.Node("Menu Frame", ViewParts.Node("Frame", root));
-        panel.AddComponent<ButtonPanel>();
-        string[] buttons = { "Controls", "Settings", "Display", "Audio", "Back" };
-        for (int i = 0; i < buttons.Length; i++)
-            ViewParts.Button(buttons[i], panel, buttons[i], -40 * i);
+        Panel(ViewParts.Node("Frame", root), "Menu Frame", "Controls", "Settings", "Display", "Audio", "Back");
         return root;
     }
 
@@ -59,12 +55,9 @@ public static partial class Views
     /// </summary>
     static GameObject OptionsButtons(string name, params string[] buttons)
     {
-        GameObject panel = ViewParts.Node(name, null);
+        GameObject panel = Panel(null, name, buttons);
         panel.AddComponent<CanvasGroup>();
         panel.AddComponent<Animator>();
-        panel.AddComponent<ButtonPanel>();
-        for (int i = 0; i < buttons.Length; i++)
-            ViewParts.Button(buttons[i], panel, buttons[i], -40 * i);
         return panel;
     }
 }
