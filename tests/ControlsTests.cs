@@ -15,7 +15,7 @@ public class ControlsTests
     /// <summary>The screen after the keys (comma-separated), without the focus marks.</summary>
     static string Type(string keys)
     {
-        TestHost.Type(keys.Split(','));
+        TestHost.Type(keys);
         return TestHost.Screen.Replace("> ", "");
     }
 
@@ -73,8 +73,7 @@ public class ControlsTests
     [Fact]
     public void ControlsPrintForKeyboardAndGamepadAndPlayer2GetsTheAlternateLayout()
     {
-        TestHost.SetExpansionOwned(true);
-        try
+        TestHost.WithExpansion(() =>
         {
             Boot();
             Assert.Contains("* Keyboard\nMOVE\nUP\nDOWN\nLEFT\nRIGHT\nFIRE\nFIRE\nSpace\nSTART\nSTART\n1\n", Type(Shelf5200 + "," + ToControls));
@@ -82,11 +81,7 @@ public class ControlsTests
             Assert.Contains("* P1\nP2\n* Gamepad\nKeyboard\nFIRE\nFIRE\nPress Key\nPress Key\nbounce on/off", gamepad);
             Assert.DoesNotContain("\nSpace\n", gamepad);
             Assert.Contains("* P2\n* Gamepad\nKeyboard\nFIRE\nFIRE\nSENSITIVITY\n5\nDefaults", Type("Tab"));
-        }
-        finally
-        {
-            TestHost.SetExpansionOwned(false);
-        }
+        });
     }
 
     [Fact]

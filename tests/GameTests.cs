@@ -20,7 +20,6 @@ public class GameTests
         TestHost.Type("wait 10");
     }
 
-    static void Type(string keys) { TestHost.Type(keys.Split(',')); }
 
     // The parts are found in the log in this order.
     static void Logged(params string[] parts)
@@ -34,13 +33,6 @@ public class GameTests
         }
     }
 
-    // The expansion (arcade 120-133, 5200) owned for this test only.
-    static void WithExpansion(Action test)
-    {
-        TestHost.SetExpansionOwned(true);
-        try { test(); }
-        finally { TestHost.SetExpansionOwned(false); }
-    }
 
     // The game as the cabinet select launches it (the tests of rules skip the shelf).
     static void Launch(int gameId)
@@ -55,11 +47,11 @@ public class GameTests
     public void ArcadeGameIsStartedPlayedPausedResumedAndQuit()
     {
         Boot();
-        Type("Return,wait 1,Escape");
+        TestHost.Type("Return,wait 1,Escape");
         Assert.Contains("2P START", TestHost.Screen);
-        Type("Return,Space,Escape,Return,Escape,DownArrow,Return,Escape");
+        TestHost.Type("Return,Space,Escape,Return,Escape,DownArrow,Return,Escape");
         Assert.Contains("> 1P START\n2P START\nMAIN MENU", TestHost.Screen);
-        Type("DownArrow,DownArrow,Return,wait 1");
+        TestHost.Type("DownArrow,DownArrow,Return,wait 1");
         Assert.Contains("> Asteroids (Arcade)", TestHost.Screen);
         Logged("load game=0 ", "pause", "console=0x4", "start players=1", "console=0x0", "player 0 buttons=0x20",
             "pause", "resume", "pause", "reset", "resume", "pause");
@@ -69,15 +61,15 @@ public class GameTests
     public void OptionMenuSetsUpA2600GameAndStartsIt()
     {
         Boot();
-        Type(Shelf2600 + ",RightArrow,RightArrow,Return,wait 2,Escape,wait 1");
+        TestHost.Type(Shelf2600 + ",RightArrow,RightArrow,Return,wait 2,Escape,wait 1");
         Assert.Contains("Recently Played", TestHost.Screen);
-        Type("Return,wait 2,RightArrow");
+        TestHost.Type("Return,wait 2,RightArrow");
         string screen = TestHost.Screen;
         Assert.Contains("Air-Sea Battle", screen);
         Assert.Contains("> Game\n2\nPlayers\n1\nLeft Difficulty\nB", screen);
-        Type("Return");
+        TestHost.Type("Return");
         Assert.DoesNotContain("Left Difficulty", TestHost.Screen);
-        Type("Space," + Quit);
+        TestHost.Type("Space," + Quit);
         Assert.Contains("> Air-Sea Battle", TestHost.Screen);
         Logged("load game=19 ", "load game=19 ", "menu Game setting=0x1", "console=0x2", "start players=1",
             "player 0 buttons=0x20", "pause", "resume");
@@ -88,31 +80,31 @@ public class GameTests
     {
         Boot();
         GameControl.control.gameData.gameOptions.gameSelection = 1;
-        Type(Shelf2600 + ",RightArrow,RightArrow,Return,wait 1");
+        TestHost.Type(Shelf2600 + ",RightArrow,RightArrow,Return,wait 1");
         Assert.Contains("> TV Type\n* Left Difficulty\n* Right Difficulty\nGame Select\nGame Reset\nAir-Sea Battle\nTV Type: Color", TestHost.Screen);
-        Type("Return,RightArrow,Return");
+        TestHost.Type("Return,RightArrow,Return");
         Assert.Contains("* TV Type\n> Left Difficulty\n* Right Difficulty", TestHost.Screen);
         Assert.EndsWith("Left Difficulty: A", TestHost.Screen);
-        Type("RightArrow,RightArrow,Return");
+        TestHost.Type("RightArrow,RightArrow,Return");
         Assert.EndsWith("Game 2", TestHost.Screen);
-        Type("RightArrow,Return");
+        TestHost.Type("RightArrow,Return");
         Logged("console=0x40", "console=0x0", "console=0x10", "console=0x0", "console=0x1", "variation 2", "console=0x2", "start players=1");
     }
 
     [Fact]
     public void A5200GameIsPlayedWithItsKeypad()
     {
-        WithExpansion(() =>
+        TestHost.WithExpansion(() =>
         {
             Boot();
-            Type(Shelf5200 + ",RightArrow,RightArrow,Return,wait 1");
+            TestHost.Type(Shelf5200 + ",RightArrow,RightArrow,Return,wait 1");
             Assert.Contains("P1\nSTART\n", TestHost.Screen);
             Assert.Contains("L\nNum 1", TestHost.Screen);
-            Type("Alpha1,Keypad1,wait 6");
+            TestHost.Type("Alpha1,Keypad1,wait 6");
             Assert.DoesNotContain("P1", TestHost.Screen);
-            Type("Escape");
+            TestHost.Type("Escape");
             Assert.Contains("> Resume", TestHost.Screen);
-            Type("Escape,Escape,DownArrow,Return,wait 1");
+            TestHost.Type("Escape,Escape,DownArrow,Return,wait 1");
             Assert.Contains("> Countermeasure", TestHost.Screen);
             Logged("load game=136 ", "player 0 buttons=0x400", "start players=1", "player 0 buttons=0x0", "player 0 buttons=0x80",
                 "player 0 buttons=0x0", "pause", "resume");
@@ -124,7 +116,7 @@ public class GameTests
     public void ConsoleBitsAreHeldUntilBothCountdownsRunOutAndMappedKeysClickOnce()
     {
         Boot();
-        Type("Return,wait 1");
+        TestHost.Type("Return,wait 1");
         FOCAL_Lanlevex.console = 8;
         FOCAL_Lanlevex.consoleReleaseCountdown = 3;
         FOCAL_Lanlevex.lanlevex2600ConsoleChangeCountdown = 10;
@@ -139,7 +131,7 @@ public class GameTests
         EngineHost.Frame();
         Assert.False(FOCAL_Lanlevex.GetConsoleButtonsClick(4));
         EngineHost.HoldKey(KeyCode.Alpha1, false);
-        Type("wait 1");
+        TestHost.Type("wait 1");
         Logged("console=0x8", "start players=2", "console=0x0", "console=0x4", "console=0x0");
         Assert.Equal(2, File.ReadAllText(log).Split("console=0x8").Length);
     }
@@ -147,26 +139,26 @@ public class GameTests
     [Fact]
     public void PauseMenuPanelFollowsTheGame()
     {
-        WithExpansion(() =>
+        TestHost.WithExpansion(() =>
         {
             Boot();
             Launch(7);
-            Type("Escape");
+            TestHost.Type("Escape");
             Assert.Contains("> 1P START\nMAIN MENU", TestHost.Screen);
             Launch(126);
-            Type("Escape");
+            TestHost.Type("Escape");
             Assert.Contains("> 1P START FRONT\n1P START BACK\n2P START\nMAIN MENU", TestHost.Screen);
             Launch(0);
-            Type("Escape,Return,Escape");
+            TestHost.Type("Escape,Return,Escape");
             Assert.Contains("> Resume\nReset\nMAIN MENU", TestHost.Screen);
             Launch(19);
-            Type("Return,Escape");
+            TestHost.Type("Return,Escape");
             Assert.EndsWith("> Resume\nMAIN MENU", TestHost.Screen);
             Launch(18);
-            Type("Return,Escape");
+            TestHost.Type("Return,Escape");
             Assert.EndsWith("> RESPAWN\nResume\nReset\nMAIN MENU", TestHost.Screen);
             Launch(22);
-            Type("Return,Escape");
+            TestHost.Type("Return,Escape");
             Assert.EndsWith("> SETUP BOARD\nResume\nReset\nMAIN MENU", TestHost.Screen);
         });
     }
@@ -182,19 +174,19 @@ public class GameTests
 
         // Asteroids cannot call its keypad in play; Countermeasure can, and its keypad comes back by
         // itself when the game shows its settings screen again.
-        WithExpansion(() =>
+        TestHost.WithExpansion(() =>
         {
             Boot();
             Launch(134);
-            Type("Alpha1,wait 6,Mouse0");
+            TestHost.Type("Alpha1,wait 6,Mouse0");
             Assert.DoesNotContain("P1", TestHost.Screen);
             Launch(136);
-            Type("Alpha1,wait 6,Mouse0");
+            TestHost.Type("Alpha1,wait 6,Mouse0");
             Assert.Contains("P1", TestHost.Screen);
-            Type("wait 6");
+            TestHost.Type("wait 6");
             Assert.DoesNotContain("P1", TestHost.Screen);
             FOCAL_Lanlevex.FOCAL_LanlevexResetGame();
-            Type("wait 1");
+            TestHost.Type("wait 1");
             Assert.Contains("P1", TestHost.Screen);
         });
     }

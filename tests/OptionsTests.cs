@@ -102,8 +102,7 @@ public class OptionsTests
     [Fact]
     public void Lanlevex5200OptionsAreKept()
     {
-        TestHost.SetExpansionOwned(true);
-        try
+        TestHost.WithExpansion(() =>
         {
             string data = TestHost.Boot();
             TestHost.Type("wait 10", "UpArrow", "RightArrow", "RightArrow", "DownArrow");
@@ -111,11 +110,7 @@ public class OptionsTests
             TestHost.Boot(data);
             Options("DownArrow", "Return");
             Assert.Contains("> Skip Title Screen\n> No\nHide Keypad\nAfter 2 Seconds\nKeypad Labels\nNumbers", TestHost.Screen);
-        }
-        finally
-        {
-            TestHost.SetExpansionOwned(false);
-        }
+        });
     }
 
     [Fact]

@@ -44,9 +44,18 @@ static class TestHost
 
     public static string Screen { get { return Program.ScreenText(); } }
 
+    /// <summary>Types the commands; a command may hold several, comma-separated.</summary>
     public static void Type(params string[] commands)
     {
-        foreach (string command in commands)
+        foreach (string command in string.Join(",", commands).Split(",", StringSplitOptions.RemoveEmptyEntries))
             Assert.True(Program.Command(command), command);
+    }
+
+    /// <summary>Runs the test with the expansion owned, by the test's own call, and unowned after.</summary>
+    public static void WithExpansion(Action test)
+    {
+        SetExpansionOwned(true);
+        try { test(); }
+        finally { SetExpansionOwned(false); }
     }
 }
