@@ -208,6 +208,7 @@ public class LeaderboardsMenu : MonoBehaviour
 		SetHintText();
 
 		menuHeading.SetText(FOCAL_Lanlevex.Loc("LEADERBOARDS:", leaderboards[currentBoard].title));
+		FOCAL_Lanlevex.lastScoreboard[GameControl.selectedGameId] = leaderboards[currentBoard].name;
 		queryHandle = FOCAL_Lanlevex.LeaderboardBeginQuery(leaderboards[currentBoard].name, 0, 0, 0); // LEADERBOARD_QUERY_TYPE.FRIENDS == 0
 	}
 
@@ -225,6 +226,7 @@ public class LeaderboardsMenu : MonoBehaviour
 		boardEntries.Clear();
 		filter = Filter.World;
 
+		FOCAL_Lanlevex.lastScoreboard[GameControl.selectedGameId] = leaderboards[currentBoard].name;
 		queryHandle = FOCAL_Lanlevex.LeaderboardBeginQuery(leaderboards[currentBoard].name, 1, 0, queryRadius); // LEADERBOARD_QUERY_TYPE.GLOBAL == 1
 	}
 

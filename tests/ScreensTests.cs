@@ -45,6 +45,17 @@ public class ScreensTests
     }
 
     [Fact]
+    public void LeaderboardsReopenOnTheBoardLastViewedForEachGame()
+    {
+        Boot();
+        const string Open = "DownArrow,RightArrow,RightArrow,Return,wait 1";
+        TestHost.Type("wait 10,S," + Open + ",RightArrow,Escape,UpArrow,A," + Open);
+        Assert.Contains("LEADERBOARDS: Asteroids\n", TestHost.Screen);
+        TestHost.Type("Escape,UpArrow,S," + Open);
+        Assert.Contains("LEADERBOARDS: Space Duel One Player\n", TestHost.Screen);
+    }
+
+    [Fact]
     public void EmptyBoardSaysSoInBothViews()
     {
         Boot("Asteroids\tMe\t4000\t0");
