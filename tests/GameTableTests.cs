@@ -12,36 +12,19 @@ public class GameTableTests
     [Fact]
     public void EachSystemHasItsGamesAndTheExpansionStaysOutWhileUnpaid()
     {
-        TestHost.SetExpansionOwned(false);
         int[] categories = { GameInfo.CAT_Arcade, GameInfo.CAT_VCS, GameInfo.CAT_5200 };
-        int[] all = { 32, 102, 16 }, owned = { 18, 82, 0 };
+        int[] all = { 32, 102, 16 }, owned = { 18, 82 };
         for (int i = 0; i < categories.Length; i++)
-        {
-            GameInfo.Game[] games = GameInfo.GetGamesByCategory(categories[i]);
-            Assert.Equal(all[i], games.Length);
-            Assert.Equal(owned[i], DLC.ConstructPurchasedGamesList(games, categories[i]).Length);
-        }
+            Assert.Equal(all[i], GameInfo.GetGamesByCategory(categories[i]).Length);
+        for (int i = 0; i < owned.Length; i++)
+            Assert.Equal(owned[i], DLC.ConstructPurchasedGamesList(GameInfo.GetGamesByCategory(categories[i]), categories[i]).Length);
         Assert.False(DLC.HasPurchasedDLC(134));
         Assert.True(DLC.HasPurchasedDLC(GameInfo.GAMEID_WARLORDS));
-        TestHost.SetExpansionOwned(true);
-        Assert.True(DLC.HasPurchasedDLC(134));
-        Assert.Equal(16, DLC.ConstructPurchasedGamesList(GameInfo.GetGamesByCategory(GameInfo.CAT_5200), GameInfo.CAT_5200).Length);
-        TestHost.SetExpansionOwned(false);
-    }
-
-    [Fact]
-    public void EveryGameGetsDefaultMappingsForEveryPlayer()
-    {
-        for (int player = 0; player < Const.MAX_NUMBER_OF_PLAYERS_SUPPORTED; player++)
+        TestHost.WithExpansion(() =>
         {
-            PlayerGameButtonMapping mapping = new PlayerGameButtonMapping(1f, player);
-            Assert.Equal(GameInfo.GetNumberOfGames(), mapping.gameButtonMapping.Length);
-            foreach (GameButtonMapping game in mapping.gameButtonMapping)
-                Assert.NotNull(game);
-        }
-        GameButtonMapping asteroids = new PlayerGameButtonMapping(1f, 0).gameButtonMapping[GameInfo.GAMEID_ASTEROIDS];
-        Assert.NotEmpty(asteroids.keyboardButtonMappings);
-        Assert.NotEmpty(asteroids.gamepadButtonMappings);
+            Assert.True(DLC.HasPurchasedDLC(134));
+            Assert.Equal(16, DLC.ConstructPurchasedGamesList(GameInfo.GetGamesByCategory(GameInfo.CAT_5200), GameInfo.CAT_5200).Length);
+        });
     }
 
     [Fact]

@@ -34,13 +34,10 @@ public class GameTests
     }
 
 
-    // The game as the cabinet select launches it (the tests of rules skip the shelf).
-    static void Launch(int gameId)
+    // Launches a game from the cabinet-select screen by the keys that reach it, as a player does.
+    static void Launch(string keys)
     {
-        GameControl.selectedGameId = gameId;
-        ButtonMappingManager.SetGameID(gameId);
-        GameControl.control.ChangeScene(GameControl.SCENE_Game);
-        TestHost.Type("wait 1");
+        TestHost.Type(keys + ",Return,wait 1");
     }
 
     [Fact]
@@ -139,25 +136,32 @@ public class GameTests
     [Fact]
     public void PauseMenuPanelFollowsTheGame()
     {
+        // Up from the pause menu's first button wraps to MAIN MENU, back to the shelf.
+        const string Back = "UpArrow,Return,wait 1";
         TestHost.WithExpansion(() =>
         {
             Boot();
-            Launch(7);
+            Launch("R");
             TestHost.Type("Escape");
             Assert.Contains("> 1P START\nMAIN MENU", TestHost.Screen);
-            Launch(126);
+            TestHost.Type(Back);
+            Launch("F");
             TestHost.Type("Escape");
             Assert.Contains("> 1P START FRONT\n1P START BACK\n2P START\nMAIN MENU", TestHost.Screen);
-            Launch(0);
+            TestHost.Type(Back);
+            Launch("A");
             TestHost.Type("Escape,Return,Escape");
             Assert.Contains("> Resume\nReset\nMAIN MENU", TestHost.Screen);
-            Launch(19);
-            TestHost.Type("Return,Escape");
-            Assert.EndsWith("> Resume\nMAIN MENU", TestHost.Screen);
-            Launch(18);
+            TestHost.Type(Back);
+            Launch(Shelf2600 + ",A");
             TestHost.Type("Return,Escape");
             Assert.EndsWith("> RESPAWN\nResume\nReset\nMAIN MENU", TestHost.Screen);
-            Launch(22);
+            TestHost.Type(Back);
+            Launch("RightArrow,RightArrow,RightArrow");
+            TestHost.Type("Return,Escape");
+            Assert.EndsWith("> Resume\nMAIN MENU", TestHost.Screen);
+            TestHost.Type(Back);
+            Launch("B");
             TestHost.Type("Return,Escape");
             Assert.EndsWith("> SETUP BOARD\nResume\nReset\nMAIN MENU", TestHost.Screen);
         });
@@ -177,10 +181,11 @@ public class GameTests
         TestHost.WithExpansion(() =>
         {
             Boot();
-            Launch(134);
+            Launch(Shelf5200);
             TestHost.Type("Alpha1,wait 6,Mouse0");
             Assert.DoesNotContain("P1", TestHost.Screen);
-            Launch(136);
+            TestHost.Type("Escape,UpArrow,Return,wait 1");
+            Launch("RightArrow,RightArrow");
             TestHost.Type("Alpha1,wait 6,Mouse0");
             Assert.Contains("P1", TestHost.Screen);
             TestHost.Type("wait 6");

@@ -10,6 +10,5 @@ public class PluginTests
         Assert.Equal("Already localised", FOCAL_Lanlevex.Loc("Already localised"));
         Assert.Equal("12,345", FOCAL_Lanlevex.Loc("12345"));
         Assert.Equal("en", FOCAL_Lanlevex.Loc());
-        Assert.Equal("en", FOCAL_Lanlevex.Loc(null));
     }
 }

@@ -10,8 +10,8 @@ namespace UnityEngine
 {
     public static class EngineHost
     {
-        static string s_installPath, s_dataPath;
-        public static string installPath { get { return s_installPath ?? AppContext.BaseDirectory; } set { s_installPath = value; } }
+        static string s_dataPath;
+        public static string installPath { get { return AppContext.BaseDirectory; } }
         public static string dataPath
         {
             get { string d = s_dataPath ?? Path.Combine(Directory.GetCurrentDirectory(), "data"); Directory.CreateDirectory(d); return d; }
@@ -19,10 +19,9 @@ namespace UnityEngine
         }
         public static int screenWidth = 1920, screenHeight = 1080;
         public const float frameTime = 1f / 60f;
-        // Beside ENGINE_HOST.md: the mouse and the Input Manager axes as the host feeds them (held until changed).
+        // The mouse as the host feeds it (held until changed).
         public static Vector3 mousePosition;
         public static Vector2 mouseScrollDelta;
-        public static void SetAxis(string axisName, float value) { Input.axes[axisName] = value; }
 
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static int assetDepth, deferAwake;
@@ -257,11 +256,7 @@ namespace UnityEngine
             foreach (string f in Directory.GetFiles(dir).OrderBy(x => x, StringComparer.Ordinal))
             {
                 if (!string.Equals(Path.GetFileNameWithoutExtension(f), name, StringComparison.OrdinalIgnoreCase)) continue;
-                byte[] b = File.ReadAllBytes(f);
-                if (Path.GetExtension(f).ToLowerInvariant() != ".png") return new TextAsset(b) { name = name };
-                // A shipped placeholder image: a blank texture of the PNG's size.
-                int w = b.Length > 24 ? b[16] << 24 | b[17] << 16 | b[18] << 8 | b[19] : 1, h = b.Length > 24 ? b[20] << 24 | b[21] << 16 | b[22] << 8 | b[23] : 1;
-                return new Texture2D(w, h) { name = name };
+                return new TextAsset(File.ReadAllBytes(f)) { name = name };
             }
             return null;
         }

@@ -44,7 +44,6 @@ namespace UnityEngine
     {
         static readonly HashSet<KeyCode> s_held = new HashSet<KeyCode>(), s_prev = new HashSet<KeyCode>();
         internal static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>(), holds = new HashSet<KeyCode>();
-        internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
         internal static void NextFrame()
         {
@@ -53,7 +52,7 @@ namespace UnityEngine
             pressed.Clear();
         }
 
-        internal static void Clear() { s_held.Clear(); s_prev.Clear(); pressed.Clear(); holds.Clear(); axes.Clear(); }
+        internal static void Clear() { s_held.Clear(); s_prev.Clear(); pressed.Clear(); holds.Clear(); }
 
         static bool IsMouse(KeyCode k) { return k >= KeyCode.Mouse0 && k <= KeyCode.Mouse6; }
 
@@ -90,7 +89,7 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return !s_held.Contains(KeyCode.Mouse0 + button) && s_prev.Contains(KeyCode.Mouse0 + button); }
-        public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0f; }
+        public static float GetAxis(string axisName) { return 0f; } // no joystick axis is fed
         public static string[] GetJoystickNames() { return new string[0]; }
         public static Vector2 mouseScrollDelta { get { return EngineHost.mouseScrollDelta; } }
         public static Vector3 mousePosition { get { return EngineHost.mousePosition; } }
