@@ -1,6 +1,7 @@
 // The start: plays the Unity engine's part and no more. It registers the project's views, loads the
 // first scene and runs 1/60 s frames; it reads typed commands on standard input (a KeyCode name is
-// pressed for one frame, "wait S" runs S seconds, "quit" or end of input stops) and after each one
+// pressed for one frame, "click TEXT" points the mouse at the shown button of that text and clicks it,
+// "wait S" runs S seconds, "quit" or end of input stops) and after each one
 // prints the visible texts of the screen (active, not under a transparent CanvasGroup or a panel
 // animated off screen, inside a RectMask2D above; a disabled Text is not drawn), "> " marking the
 // highlighted button and "* " a pressed one, and "[image WxH scale S]" for a shown sprite.
@@ -14,6 +15,9 @@ public static class Program
 {
     /// <summary>Seconds of frames run after a key, long enough for the menus' short animations.</summary>
     public const float settleTime = 0.5f;
+
+    /// <summary>The Texts printed by the last ScreenText, in its order.</summary>
+    static readonly List<Text> s_shown = new List<Text>();
 
     public static int Main(string[] args)
     {
@@ -74,6 +78,15 @@ public static class Program
             EngineHost.PressKey(key);
             EngineHost.Run(settleTime);
         }
+        else if (line.StartsWith("click "))
+        {
+            if (!Click(line.Substring(6)))
+            {
+                Console.Error.WriteLine("no shown text reads: " + line.Substring(6));
+                return false;
+            }
+            EngineHost.Run(settleTime);
+        }
         else
         {
             Console.Error.WriteLine("unknown command: " + line);
@@ -82,10 +95,28 @@ public static class Program
         return true;
     }
 
+    /// <summary>
+    /// Points the mouse at the centre of the first shown button whose printed text is this, and
+    /// presses the left button for one frame; the next frame releases it.
+    /// </summary>
+    static bool Click(string printed)
+    {
+        ScreenText();
+        Text text = s_shown.Find(t => t.text.Replace("\n", " | ") == printed);
+        if (text == null)
+            return false;
+        Vector3[] corners = new Vector3[4];
+        ((RectTransform)text.transform.parent).GetWorldCorners(corners);
+        EngineHost.mousePosition = (corners[0] + corners[2]) * 0.5f;
+        EngineHost.PressKey(KeyCode.Mouse0);
+        return true;
+    }
+
     /// <summary>The text of every visible Text, in hierarchy order, one a line.</summary>
     public static string ScreenText()
     {
         StringBuilder sb = new StringBuilder();
+        s_shown.Clear();
         foreach (GameObject root in EngineHost.Roots())
             AppendTexts(root.transform, sb);
         return sb.ToString().TrimEnd('\n');
@@ -105,7 +136,10 @@ public static class Program
             ((RectTransform)t).GetWorldCorners(clip = new Vector3[4]);
         Text text = t.GetComponent<Text>();
         if (text != null && text.enabled && !string.IsNullOrEmpty(text.text) && (clip == null || Inside(t.position, clip)))
+        {
             sb.Append(Mark(t)).Append(text.text.Replace("\n", " | ")).Append('\n');
+            s_shown.Add(text);
+        }
         Image image = t.GetComponent<Image>();
         if (image != null && image.enabled && image.sprite != null)
             sb.Append(string.Format(System.Globalization.CultureInfo.InvariantCulture, "[image {0}x{1} scale {2:0.##}]\n", image.sprite.rect.width, image.sprite.rect.height, t.localScale.x));

@@ -12,6 +12,8 @@ public static partial class Views
         GameObject icon = ViewParts.Node("HostIcon", null);
         icon.AddComponent<ButtonPanel>();
         icon.AddComponent<HostIcon>();
+        // In the top right corner, clear of the menus' column of buttons at x = 0, which a click would also reach.
+        icon.transform.localPosition = new Vector3(800, 450, 0);
         ViewParts.Button("HostButton", icon, "Hosting", 0);
         return icon;
     }

@@ -56,6 +56,8 @@ public static partial class Views
     static GameObject OptionsButtons(string name, params string[] buttons)
     {
         GameObject panel = Panel(null, name, buttons);
+        // Below right of the menus' column of buttons at x = 0, so that a click reaches only its own.
+        panel.transform.localPosition = new Vector3(600, -300, 0);
         panel.AddComponent<CanvasGroup>();
         panel.AddComponent<Animator>();
         return panel;

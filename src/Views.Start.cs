@@ -221,6 +221,8 @@ public static partial class Views
         popup.AddComponent<PopupDialog>();
         ViewParts.Label("Body", popup, "");
         GameObject buttons = ViewParts.Node("PopupButtons", popup);
+        // Right of the menus' column of buttons at x = 0, so that a click reaches only its own.
+        buttons.transform.localPosition = new Vector3(600, 0, 0);
         buttons.AddComponent<ButtonPanel>();
         ViewParts.Button("Yes", buttons, "", 0);
         ViewParts.Button("No", buttons, "", -40);

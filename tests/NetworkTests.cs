@@ -103,6 +103,22 @@ public class NetworkTests
     }
 
     [Fact]
+    public void HostIconsPopupHidesOrStopsHosting()
+    {
+        TestHost.Boot();
+        TestHost.Type(openMultiplayer);
+        TestHost.Type(hostAsteroids);
+        TestHost.Type("click Hosting");
+        Assert.Contains("Waiting for someone to play Asteroids (Arcade).\nSTOP HOSTING\n> HIDE", TestHost.Screen);
+        TestHost.Type("click HIDE");
+        Assert.DoesNotContain("STOP HOSTING", TestHost.Screen);
+        Assert.Equal(Matchmaking.State.Hosting, Matchmaking.GetState());
+        TestHost.Type("click Hosting,click STOP HOSTING");
+        Assert.False(GameControl.control.IsHosting());
+        Assert.DoesNotContain("Hosting", TestHost.Screen);
+    }
+
+    [Fact]
     public void DeclinedJoinFailsAndCancelledJoinIsNoFailure()
     {
         using (Peer bob = new Peer(TestHost.Boot()))

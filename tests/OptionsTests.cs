@@ -41,6 +41,19 @@ public class OptionsTests
         Assert.Contains("Game Volume\n######---\nMenu Effects\n#######--\nMenu Music\n######---", TestHost.Screen);
     }
 
+    // The Defaults buttons take the mouse only: Audio's, Display's and the 2600 options'.
+    [Fact]
+    public void DefaultsButtonsRestoreTheMenusDefaults()
+    {
+        TestHost.Boot();
+        Options("DownArrow,DownArrow,DownArrow,Return,RightArrow,click Defaults");
+        Assert.Contains("Game Volume\n#####----\nMenu Effects\n#####----\nMenu Music\n#####----", TestHost.Screen);
+        TestHost.Type("Escape,UpArrow,Return,DownArrow,RightArrow,click Defaults");
+        Assert.Contains("Scanlines\n> On", TestHost.Screen);
+        TestHost.Type("Escape,Escape,UpArrow,UpArrow,RightArrow,DownArrow,DownArrow,Return,DownArrow,Return,RightArrow,click Defaults");
+        Assert.Contains("> Game Selection\n> Menu", TestHost.Screen);
+    }
+
     [Fact]
     public void VolumeStepsStopAtTheEndsAndZeroHidesTheBar()
     {
