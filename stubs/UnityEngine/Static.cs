@@ -89,7 +89,7 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return !s_held.Contains(KeyCode.Mouse0 + button) && s_prev.Contains(KeyCode.Mouse0 + button); }
-        public static float GetAxis(string axisName) { return 0f; } // no joystick axis is fed
+        public static float GetAxis(string axisName) { return 0f; } // the host feeds no axis
         public static string[] GetJoystickNames() { return new string[0]; }
         public static Vector2 mouseScrollDelta { get { return EngineHost.mouseScrollDelta; } }
         public static Vector3 mousePosition { get { return EngineHost.mousePosition; } }
