@@ -67,8 +67,8 @@ public class ButtonInfo
     }
     inputType = input_type;
     defaultAbstractControlButtonID = 0;
-    // Mouse input is enabled exactly when the entry is remappable.
-    useMouseInput = remappable;
+    // Mouse input is enabled exactly when the entry is a mouse-input button.
+    useMouseInput = emulator_button_type == EmulatorButtonType.EMULATOR_BUTTON_USE_MOUSE_INPUT;
     emulatorButtonType = emulator_button_type;
     supportsFollowMouse = supports_follow_mouse;
     supportsAbsoluteOnly = false;
