@@ -429,7 +429,10 @@ public class ButtonPanel : MonoBehaviour
 
         do
         {
+            ButtonObject previousButton = selectedButton;
             ChangeSelectedButton(1, 0);
+            if (selectedButton == previousButton)
+                break;
         } while (!allowHighlightingDisabledItems && !selectedButton.isEnabled);
 
 
@@ -468,7 +471,10 @@ public class ButtonPanel : MonoBehaviour
         {
             // The wrap target for moving back is the last ordinal. With a nav order, that is the
             // nav list length minus 1, so every name in that list must match a button.
+            ButtonObject previousButton = selectedButton;
             ChangeSelectedButton(-1, buttonNavOrder != null ? buttonNavOrder.Length - 1 : buttons.Count - 1);
+            if (selectedButton == previousButton)
+                break;
         } while (!allowHighlightingDisabledItems && !selectedButton.isEnabled);
 
 
@@ -1382,15 +1388,15 @@ public class ButtonPanel : MonoBehaviour
                         // Records the earlier Pressed state so a radio button that is clicked
                         // again is only reported when all clicks are asked for.
                         bool wasSelected = bo.state == ButtonState.Pressed;
-                        string reportButtonName = bo.button.name;
+                        string reportButtonName = bo.buttonName;
 
                         if (bo.isToggleButton)
                         {
-                            // The toggle state is taken from the current visual state, Pressed
-                            // meaning on. The value reported is 0 for Normal and 1 otherwise.
-                            bo.toggleState = bo.state == ButtonState.Pressed;
+                            // The latched toggle state is inverted. The value reported is 1 for on
+                            // and 0 for off.
+                            bo.toggleState = !bo.toggleState;
 
-                            OnClick(reportButtonName, bo.state == ButtonState.Normal ? 0 : 1);
+                            OnClick(reportButtonName, bo.toggleState ? 1 : 0);
                             focusButton = null;
 
                             break;
