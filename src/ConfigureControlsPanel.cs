@@ -234,11 +234,13 @@ public class ConfigureControlsPanel : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Needs a valid selection; with -1 the list index throws.
+	/// With no selection (-1) no button handles the action.
 	/// </summary>
 	public bool HandleUIAction(UIAction action)
 	{
         bool done=false;
+		if(currentUIElementSelected == UN_SELECTED_UI_ELEMENT)
+			return done;
 		done=mappableEmulatorButtons[currentUIElementSelected].HandleUIAction(action);
 		return done;
 	}
@@ -408,7 +410,10 @@ public class ConfigureControlsPanel : MonoBehaviour
 	    
         // The resize must follow widget creation because it reads the last widget, and the focus
         // search follows the resize.
-        AutoResizeScrollWindow();
+        if (inputUIWidgets.Count > 0)
+        {
+            AutoResizeScrollWindow();
+        }
 
         SearchForFirstMappableButton();
     }
