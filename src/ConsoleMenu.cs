@@ -272,7 +272,7 @@ public class ConsoleMenu : MonoBehaviour
 		animatorController.Play(visible ? "LanlevexConsoleOn" : "LanlevexConsoleIdle");
 		
 		isVisible = visible;
-		gameTexture.SetTexture2600Location(isVisible ? GameTexture.Location.Full2600Screen : GameTexture.Location.Above2600Console);
+		gameTexture.SetTexture2600Location(isVisible ? GameTexture.Location.Above2600Console : GameTexture.Location.Full2600Screen);
 
 		backgroundObject = GameObject.Find("BackgroundCanvas");
 		backgroundObject = backgroundObject.transform.FindChild("ConsoleBackground").gameObject;
