@@ -231,9 +231,8 @@ public class Controls : MonoBehaviour
 
         //Update MouseState
         mouseState.axes = Input.mouseScrollDelta;
-        // Only ever ORs bits in and never clears them, so once a mouse button has been pressed it
-        // stays set.
-        mouseState.buttons |= Input.GetKey(KeyCode.Mouse0) ? MouseButtons.button0 : 0;
+        // The first line replaces the bits from the last step, the rest OR in each held button.
+        mouseState.buttons = Input.GetKey(KeyCode.Mouse0) ? MouseButtons.button0 : 0;
         mouseState.buttons |= Input.GetKey(KeyCode.Mouse1) ? MouseButtons.button1 : 0;
         mouseState.buttons |= Input.GetKey(KeyCode.Mouse2) ? MouseButtons.button2 : 0;
         mouseState.buttons |= Input.GetKey(KeyCode.Mouse3) ? MouseButtons.button3 : 0;
