@@ -513,8 +513,10 @@ public class ControlsMenu : MonoBehaviour
                     StoreControls();
 
                     currentControlConfig = Controls.ControlConfig.mouseConfig;
+                    playerSelected = 0;
                     ControlsPanel.CreateInputWidgets(gameID, playerSelected, currentControlConfig);
                     SetupNumberOfPlayersButtons(number_of_players);
+                    playerSelectPanel.SelectButton("P1");
 
                     inputSelectPanel.SelectButton("MouseControls");
 
