@@ -162,9 +162,9 @@ public class GameBezel : MonoBehaviour {
 		
 		if (o != null) {
 			string bezel_prefab_filename = ((BezelData)o).bezelPrefabFilename;
-			// This reads the option through GameControl.control before the null check on the next
-			// line, so that check cannot prevent a null dereference here.
-			bool	isBorderArtEnabled = GameControl.control.gameData.gameOptions.isBorderArtEnabled;
+			// This reads the option through GameControl.control only when it exists; otherwise the
+			// option counts as disabled.
+			bool	isBorderArtEnabled = GameControl.control != null && GameControl.control.gameData.gameOptions.isBorderArtEnabled;
 			// Get the state of the "Show Border Art" configurable option
 			// and if it's enabled then go ahead and instantiate the bezel.
 			if (GameControl.control != null && isBorderArtEnabled == true) {
