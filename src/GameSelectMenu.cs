@@ -283,17 +283,17 @@ public class GameSelectMenu : MonoBehaviour
                 if (consoleBgCanvas != null) {
                     if (state.IsName("GameSelectShow")) {
                         consoleBgCanvas.alpha = state.normalizedTime;
-                        if (state.normalizedTime >= 1.0f) {
-                            if (triggerHintBar) {
-                                triggerHintBar = false;
-                                menuHintBar.Show();
-                                string[] _hintItems = IsClient() ? networkClientHintItems : hintItems;
-                                GetComponent<MenuHintBar>().SetHintBar(_hintItems, false);
-                            }
-                        }
                     } else if (state.IsName("GameSelectHide")) {
                         consoleBgCanvas.alpha = 1.0f - state.normalizedTime;
                     }
+                }
+            }
+            if (state.IsName("GameSelectShow") && state.normalizedTime >= 1.0f) {
+                if (triggerHintBar) {
+                    triggerHintBar = false;
+                    menuHintBar.Show();
+                    string[] _hintItems = IsClient() ? networkClientHintItems : hintItems;
+                    GetComponent<MenuHintBar>().SetHintBar(_hintItems, false);
                 }
             }
         }
