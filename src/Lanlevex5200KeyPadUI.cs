@@ -924,6 +924,10 @@ public class Lanlevex5200KeyPadUI : MonoBehaviour
             }
         }
         // The flag is cleared every frame, so each release is judged only once.
+        if (checkResultForMouseClick)
+        {
+            childHandledClick = false;
+        }
         checkResultForMouseClick = false;
     }
 
@@ -1198,7 +1202,6 @@ public class Lanlevex5200KeyPadUI : MonoBehaviour
         // decides whether it dismisses the keypad.
         if (e.type == EventType.MouseUp && internalState == CurrentState.KeyPadIdleOnScreeen)
         {
-            childHandledClick = false;
             checkResultForMouseClick = false;
             if (e.button == 0)
             {
