@@ -2351,7 +2351,9 @@ public class MappableEmulatorButton : MonoBehaviour
                 if (did_any_axis_get_updated == true)
                 { 
                     // match input types 
-                    if (game_button_mapping.gamepadButtonMappings[i].inputType == buttonInfo.inputType)
+                    if (game_button_mapping.gamepadButtonMappings[i].inputType == buttonInfo.inputType &&
+                        game_button_mapping.gamepadButtonMappings[i].emulatorButtonID == buttonSource.emulatorButtonID &&
+                        game_button_mapping.gamepadButtonMappings[i].emulatorButtonType == buttonSource.emulatorButtonType)
                     {
                         game_button_mapping.gamepadButtonMappings[i].gamepadAnalogInputType = gamepadAnalogInput;
                         game_button_mapping.gamepadButtonMappings[i].playerRemappedControls = true;
