@@ -274,6 +274,7 @@ public class Matchmaking
         if (!HaveInvitation())
             return false;
 
+        listingLobbies = false;
         PluginMM.MatchmakingStart("accept");
         state = State.Joining;
         return true;
