@@ -597,7 +597,8 @@ public class SettingsMenu : MonoBehaviour
 					OnClick(listButtonPanel.GetSelectedButtonName() + ":Right", listButtonPanel.GetSelectedButtonOrdinal());
 				break;
 			case UIAction.Tab:
-				OnButtonClick("Reset Scores", 0);
+				if (scoresFilename != null && !forceScoreReset)
+					OnButtonClick("Reset Scores", 0);
 				break;
 			case UIAction.Defaults:
 				OnButtonClick("Defaults", 0);
