@@ -146,6 +146,7 @@ public static partial class Views
             GameObject key = ViewParts.Node(i == 0 ? "Start" : "Key" + i, keypad, 60, 40);
             key.transform.localPosition = new Vector3(0, -40 * i, 0);
             Lanlevex5200KeypadButton button = key.AddComponent<Lanlevex5200KeypadButton>();
+            key.AddComponent<KeypadKeyClick>();
             button.mBackgroundHighlight = ViewParts.Node("highlight", key);
             button.mBackgroundTexture = ViewParts.Node("Background", key);
             button.mBackgroundTexture.AddComponent<Image>();
@@ -178,6 +179,19 @@ public class PauseMenuAnimationEvents : MonoBehaviour
         if (end && !ended)
             GetComponent<PauseMenu>().AnimationCallback();
         ended = end;
+    }
+}
+
+/// <summary>
+/// Stands in for the Button of a keypad key, whose click event calls the key's OnClick: a left
+/// button release over the key clicks it.
+/// </summary>
+public class KeypadKeyClick : MonoBehaviour
+{
+    void Update()
+    {
+        if (Input.GetMouseButtonUp(0) && Util.IsPointInObject(gameObject, Input.mousePosition))
+            GetComponent<Lanlevex5200KeypadButton>().OnClick();
     }
 }
 
