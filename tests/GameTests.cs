@@ -188,6 +188,9 @@ public class GameTests
             Launch("RightArrow,RightArrow");
             TestHost.Type("Alpha1,wait 6,Mouse0");
             Assert.Contains("P1", TestHost.Screen);
+            // A click on one of its keys keeps it up.
+            TestHost.Type("click L");
+            Assert.Contains("P1", TestHost.Screen);
             TestHost.Type("wait 6");
             Assert.DoesNotContain("P1", TestHost.Screen);
             FOCAL_Lanlevex.FOCAL_LanlevexResetGame();
