@@ -99,12 +99,12 @@ public class AnalogMovementToggle : MonoBehaviour
 		{
 		case AnalogMovementFunctionality.AnalogMovementAbsolute:
 			inputMode = AnalogMovementFunctionality.AnalogMovementRelative;
-			GameControl.control.audioManager.PlayUISound(5);
+			GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Switch);
 			UpdateTextDisplay();
 			break;
 		case AnalogMovementFunctionality.AnalogMovementRelative:
 			inputMode = AnalogMovementFunctionality.AnalogMovementAbsolute;
-			GameControl.control.audioManager.PlayUISound(5);
+			GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Switch);
 			UpdateTextDisplay();
 			break;
 		}
@@ -140,7 +140,7 @@ public class AnalogMovementToggle : MonoBehaviour
 
 	private void GiveFocusToMappableEmulatorButton()
 	{
-		GameControl.control.audioManager.PlayUISound(2);
+		GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 		// The parent is told which widget is active before this one hides its selector.
 		parentEmulatorButton.SetActiveUIElement(ActiveUIWidget.UI_EmulatorButton);
 		LoseFocus();
@@ -148,7 +148,7 @@ public class AnalogMovementToggle : MonoBehaviour
 
 	private void GiveFocusToAnalogSensitivity()
 	{
-		GameControl.control.audioManager.PlayUISound(2);
+		GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 		parentEmulatorButton.SetActiveUIElement(ActiveUIWidget.UI_AnalogSensitivity);
 		LoseFocus();
 	}	

@@ -196,26 +196,26 @@ public class ConsoleMenu : MonoBehaviour
                 focalLanlevex.TogglePause();
                 break;
             case "TVType":
-                GameControl.control.audioManager.PlayUISound(5);
+                GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Switch);
                 flags = 64;
                 isToggle = true;
                 break;
             case "LeftDifficulty":
-                GameControl.control.audioManager.PlayUISound(5);
+                GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Switch);
                 flags = 16;
                 isToggle = true;
                 break;
             case "RightDifficulty":
-                GameControl.control.audioManager.PlayUISound(5);
+                GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Switch);
                 flags = 32;
                 isToggle = true;
                 break;
             case "GameSelect":
-                GameControl.control.audioManager.PlayUISound(5);
+                GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Switch);
                 flags = 1;
                 break;
             case "GameReset":
-                GameControl.control.audioManager.PlayUISound(5);
+                GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Switch);
                 flags = 2;
                 break;
         }
@@ -249,11 +249,11 @@ public class ConsoleMenu : MonoBehaviour
                 OnClick(buttonPanel.GetSelectedButtonName(), 0);
                 break;
             case UIAction.Left:
-                GameControl.control.audioManager.PlayUISound(2);
+                GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
                 buttonPanel.PrevButton();
                 break;
             case UIAction.Right:
-                GameControl.control.audioManager.PlayUISound(2);
+                GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
                 buttonPanel.NextButton();
                 break;
         }

@@ -925,7 +925,7 @@ public class GalleryMenu : MonoBehaviour {
 	}
 
 	void OnHighlight(ButtonPanel panel, string buttonName) {
-		this.gc.audioManager.PlayUISound(2);
+		this.gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 	}
 
 	/// <summary>
@@ -957,7 +957,7 @@ public class GalleryMenu : MonoBehaviour {
 						image.zoomLevel = 1.0f;
 					}
 					if (oldZoom != this.imageSet[this.imageIndex].zoomLevel) {		// Zoom changed?
-						this.gc.audioManager.PlayUISound(5);						
+						this.gc.audioManager.PlayUISound(AudioManager.SOUND_Switch);						
 					}
 
 					RectTransform rectTransform = image.imageObject.GetComponent<RectTransform>();
@@ -976,7 +976,7 @@ public class GalleryMenu : MonoBehaviour {
 					}
 
 					if (oldZoom != image.zoomLevel) {		// Zoom changed?
-						this.gc.audioManager.PlayUISound(5);
+						this.gc.audioManager.PlayUISound(AudioManager.SOUND_Switch);
 					}
 
 					RectTransform rectTransform = image.imageObject.GetComponent<RectTransform>();
@@ -987,13 +987,13 @@ public class GalleryMenu : MonoBehaviour {
 					break;
 				}
 			case "Left": {		// Cycle to previous image
-					this.gc.audioManager.PlayUISound(5);
+					this.gc.audioManager.PlayUISound(AudioManager.SOUND_Switch);
 					// Navigation wraps around at both ends of the image list.
 					this.ShowGalleryImage(this.imageIndex == 0 ? this.imageSet.Length - 1 : this.imageIndex - 1);
 					break;
 				}
 			case "Right": {		// Cycle to the next image
-					this.gc.audioManager.PlayUISound(5);
+					this.gc.audioManager.PlayUISound(AudioManager.SOUND_Switch);
 					this.ShowGalleryImage(this.imageIndex == this.imageSet.Length - 1 ? 0 : this.imageIndex + 1);
 					break;
 				}
@@ -1001,7 +1001,7 @@ public class GalleryMenu : MonoBehaviour {
 					// Without a cabinet select to return to, Back does nothing. When it is
 					// present, the hide animation later leads Update to destroy this menu.
 					if (this.gd.cabinetSelect != null) {
-						this.gc.audioManager.PlayUISound(1);
+						this.gc.audioManager.PlayUISound(AudioManager.SOUND_Cancel);
 
 						// Trigger animation
 						Animator animator = this.gameObject.GetComponent<Animator>();

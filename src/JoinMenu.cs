@@ -365,7 +365,7 @@ public class JoinMenu : MonoBehaviour
 	private void OnHighlight(ButtonPanel panel, string buttonName)
 	{
 		if (isVisible) {
-			gc.audioManager.PlayUISound(2);
+			gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 		}
 	}
 
@@ -383,14 +383,14 @@ public class JoinMenu : MonoBehaviour
 		}
 
 		if (buttonName == "Back") {
-			gc.audioManager.PlayUISound(1);
-			gc.audioManager.PlayUISound(6);
+			gc.audioManager.PlayUISound(AudioManager.SOUND_Cancel);
+			gc.audioManager.PlayUISound(AudioManager.SOUND_Transition);
 			GetComponent<Animator>().Play("MultiplayerJoinMenuHide");
 			gd.cabinetSelect.OnBack("Multiplayer");
 		} else
 		if (buttonName == "Host") {
-			gc.audioManager.PlayUISound(0);
-			gc.audioManager.PlayUISound(6);
+			gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
+			gc.audioManager.PlayUISound(AudioManager.SOUND_Transition);
 			GameObject hostMenuObject = Instantiate(hostMenuPrefab);
 			hostMenuObject.transform.SetParent(gd.overlayCanvas.transform, false);
 
@@ -405,7 +405,7 @@ public class JoinMenu : MonoBehaviour
 		} else
 		if (buttonName == "Refresh") {
 			if (state == State.Idle) {
-				gc.audioManager.PlayUISound(0);
+				gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 				FetchNewLobbyList();
 			}
 		} else
@@ -413,14 +413,14 @@ public class JoinMenu : MonoBehaviour
 			int currentIndex = listButtonPanel.GetSelectedButtonOrdinal();
 			if (currentIndex == 0) {
 				if (currentPage > 0) {
-					gc.audioManager.PlayUISound(2);
+					gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 					currentPage--;
 					// Moving up from the top row steps back a page and selects its bottom row,
 					// which is filled because that page is full.
 					CreateListMenu(currentPage * listButtons.Count, listButtons.Count - 1);
 				}
 			} else {
-				gc.audioManager.PlayUISound(2);
+				gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 				listButtonPanel.PrevButton(false);
 			}
 		} else
@@ -431,13 +431,13 @@ public class JoinMenu : MonoBehaviour
 			// down only if a later lobby exists.
 			if (currentIndex == listButtons.Count - 1 && currentTargetIndex  < lobbies.Count - 1) {
 				if (currentPage < totalPages - 1) {
-					gc.audioManager.PlayUISound(2);
+					gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 					currentPage++;
 					CreateListMenu(currentPage * listButtons.Count, 0);
 				}
 			} else
 			if (currentTargetIndex < lobbies.Count - 1) {
-				gc.audioManager.PlayUISound(2);
+				gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 				listButtonPanel.NextButton(false);
 			}
 		} else
@@ -446,7 +446,7 @@ public class JoinMenu : MonoBehaviour
 			// like "Button0" for int.Parse to succeed.
 			int buttonIndex = int.Parse(buttonName.Replace("Button", string.Empty));
 			int lobbyEntryIndex = currentPage * listButtons.Count + buttonIndex;
-			gc.audioManager.PlayUISound(0);
+			gc.audioManager.PlayUISound(AudioManager.SOUND_Accept);
 			OnListEntryAction(lobbyEntryIndex);
 		}
 	}
@@ -474,7 +474,7 @@ public class JoinMenu : MonoBehaviour
 			// Left returns focus from the side buttons to the list; Right moves it back to the
 			// side buttons.
 			if (verticalNavPanel == buttonPanel) {
-				gc.audioManager.PlayUISound(2);
+				gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 				buttonPanel.SetPersistentHighlight(false);
 				buttonPanel.SelectButton("None");
 				verticalNavPanel = listButtonPanel;
@@ -482,7 +482,7 @@ public class JoinMenu : MonoBehaviour
 			break;
 		case UIAction.Right:
 			if (verticalNavPanel == listButtonPanel) {
-				gc.audioManager.PlayUISound(2);
+				gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 				buttonPanel.SetPersistentHighlight(true);
 				buttonPanel.SelectButton(string.Empty);
 				verticalNavPanel = buttonPanel;
@@ -493,7 +493,7 @@ public class JoinMenu : MonoBehaviour
 				if (verticalNavPanel == listButtonPanel) {
 					OnClick("Up", listButtonPanel.GetSelectedButtonOrdinal());
 				} else {
-					gc.audioManager.PlayUISound(2);
+					gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 					buttonPanel.PrevButton(false);
 				}
 			}
@@ -503,7 +503,7 @@ public class JoinMenu : MonoBehaviour
 				if (verticalNavPanel == listButtonPanel) {
 					OnClick("Down", listButtonPanel.GetSelectedButtonOrdinal());
 				} else {
-					gc.audioManager.PlayUISound(2);
+					gc.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 					buttonPanel.NextButton(false);
 				}
 			}

@@ -263,7 +263,7 @@ public class MappableEmulatorButton : MonoBehaviour
         selectCoolDown = 0.25f;
         remappingActive = false;
 
-        GameControl.control.audioManager.PlayUISound(5);
+        GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Switch);
     }
 
     private void SetFocus(bool has_focus) 
@@ -627,7 +627,7 @@ public class MappableEmulatorButton : MonoBehaviour
                             // sensitivity in both branches.
                             UpdatePlayerKeyboardMouseMappings();
 
-                            GameControl.control.audioManager.PlayUISound(2);
+                            GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
                             // assign the input to this single button.
                             SetActiveUIElement(ActiveUIWidget.UI_EmulatorButton);
                             // inform the controller configuration panel which keyboard ui element has been selected
@@ -669,7 +669,7 @@ public class MappableEmulatorButton : MonoBehaviour
                         UpdatePlayerKeyboardMouseMappings();
 
 
-                        GameControl.control.audioManager.PlayUISound(2);
+                        GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
                         // assign the input to this single button.
                         SetActiveUIElement(ActiveUIWidget.UI_EmulatorButton);
                         // inform the controller configuration panel which keyboard ui element has been selected
@@ -718,7 +718,7 @@ public class MappableEmulatorButton : MonoBehaviour
 
                                 UpdatePlayerKeyboardMouseMappings();
 
-                                GameControl.control.audioManager.PlayUISound(2);
+                                GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
                                 // assign the input to this single button.
                                 SetActiveUIElement(ActiveUIWidget.UI_EmulatorButton);
                                 // inform the controller configuration panel which keyboard ui element has been selected
@@ -839,7 +839,7 @@ public class MappableEmulatorButton : MonoBehaviour
                         UpdatePlayerKeyboardMouseMappings();
 
 
-                        GameControl.control.audioManager.PlayUISound(2);
+                        GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
                         // assign the input to this single button.
                         SetActiveUIElement(ActiveUIWidget.UI_EmulatorButton);
                         // inform the controller configuration panel which keyboard ui element has been selected
@@ -2740,7 +2740,7 @@ public class MappableEmulatorButton : MonoBehaviour
 
     private void HandleUIUpAction() 
     {
-        GameControl.control.audioManager.PlayUISound(2);
+        GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 
         // On the first entry, Up does nothing, so focus never moves above the list.
         if (firstMappableButton == false) 
@@ -2788,7 +2788,7 @@ public class MappableEmulatorButton : MonoBehaviour
 
     private void HandleUIDownAction() 
     {
-        GameControl.control.audioManager.PlayUISound(2);
+        GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 
         // Down goes to the analog mode toggle, then to sensitivity, then to the next entry,
         // skipping any widget that is hidden.

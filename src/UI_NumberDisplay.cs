@@ -68,7 +68,7 @@ public class UI_NumberDisplay : MonoBehaviour {
         // Increments first then clamps, so the click sound plays even when already at max and the
         // value does not change.
         number++;
-		GameControl.control.audioManager.PlayUISound(5);
+		GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Switch);
 		
         if (number > max)
         {
@@ -85,7 +85,7 @@ public class UI_NumberDisplay : MonoBehaviour {
     
     public void NumberDecrement() {
         number--;
-		GameControl.control.audioManager.PlayUISound(5);
+		GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Switch);
 	
 		if (number < min)
 		{
@@ -174,11 +174,11 @@ public class UI_NumberDisplay : MonoBehaviour {
 				// Up and Down both play sound 2 here, and Down plays it again inside
 				// ScrolledPastEndOfList, so it sounds twice.
 				ScrolledPastFrontOfList();
-				GameControl.control.audioManager.PlayUISound(2);
+				GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 				return true;
 			case UIAction.Down:
 				ScrolledPastEndOfList();
-				GameControl.control.audioManager.PlayUISound(2);
+				GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
 				return true;
 			case UIAction.Left:
 				NumberDecrement();
@@ -193,7 +193,7 @@ public class UI_NumberDisplay : MonoBehaviour {
     
     void ScrolledPastEndOfList()
     {
-		GameControl.control.audioManager.PlayUISound(2);
+		GameControl.control.audioManager.PlayUISound(AudioManager.SOUND_Cursor);
         LoseFocus();
         
         if (parentMappableButton != null)
