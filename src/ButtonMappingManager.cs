@@ -198,7 +198,7 @@ public class ButtonMappingManager : MonoBehaviour
 			// of the mouse sensitivity range to be consistent with the old defaults
 			float lanlevex_5200_joy_sensitivity = 0.5f;
 			
-			if (GameInfo.IsGameCategory(gameID, 2048))
+			if (GameInfo.IsGameCategory(gameID, GameInfo.CAT_5200))
 			{
 				for (int i = 0; i < size_of_config_button_array; i++)
 				{
@@ -257,7 +257,7 @@ public class ButtonMappingManager : MonoBehaviour
 							float sensitivity = config_button_mapping[i].analogSensitity;
 							
 							// special case: emulation of the 5200 joystick behavior...
-							if (GameInfo.IsGameCategory(gameID, 2048))
+							if (GameInfo.IsGameCategory(gameID, GameInfo.CAT_5200))
 							{
 								sensitivity = lanlevex_5200_joy_sensitivity;
 							}
@@ -275,7 +275,7 @@ public class ButtonMappingManager : MonoBehaviour
 
 							// this is odd but pretty much every port reduces the sensitivity of the controller
 							// movement for console emulation that requires it.							
-							if (GameInfo.IsGameCategory(FOCAL_Lanlevex.currentGame, 3))
+							if (GameInfo.IsGameCategory(FOCAL_Lanlevex.currentGame, GameInfo.CAT_VCS))
 							{
 								// This test uses FOCAL_Lanlevex.currentGame rather than gameID, so it
 								// follows whichever game that field names.
@@ -331,7 +331,7 @@ public class ButtonMappingManager : MonoBehaviour
 				
 				
 				// D-Pad based functionality
-				if (GameInfo.IsGameCategory(gameID, 2048) && Lanlevex5200KeyPadUI.DpadFunctionalityInGameJoystick(gameID))
+				if (GameInfo.IsGameCategory(gameID, GameInfo.CAT_5200) && Lanlevex5200KeyPadUI.DpadFunctionalityInGameJoystick(gameID))
 				{
 					set_diagonals = true;
 				}
@@ -364,7 +364,7 @@ public class ButtonMappingManager : MonoBehaviour
 				control |= GenerateEmulatorButtonPressesFromDpad(pad.dpadAsAnalog.pos);	
 			}
 
-			if (GameInfo.IsGameCategory(gameID, 2048))
+			if (GameInfo.IsGameCategory(gameID, GameInfo.CAT_5200))
 			{
 				// handle LANLEVEX 5200 1st joystick CENT jumper for the first port...
 				// console switches to be 1st port joystick only...
@@ -417,7 +417,7 @@ public class ButtonMappingManager : MonoBehaviour
 			// The keyboard/mouse default is 1.0, unlike 0.5 on the gamepad path, and the value
 			// read is never used below.
 			float lanlevex_5200_joy_sensitivity = 1.0f;			
-			if (GameInfo.IsGameCategory(gameID, 2048))
+			if (GameInfo.IsGameCategory(gameID, GameInfo.CAT_5200))
 			{
 				for (int i = 0; i < size_of_config_button_array; i++)
 				{
@@ -447,7 +447,7 @@ public class ButtonMappingManager : MonoBehaviour
 				{
 					int control_code = config_button_mapping[i].emulatorButtonID;
 						
-					if (GameInfo.IsGameCategory(gameID, 2048))
+					if (GameInfo.IsGameCategory(gameID, GameInfo.CAT_5200))
 					{						
 						control = control | control_code; // any 5200 only controls...
 					}
@@ -468,9 +468,9 @@ public class ButtonMappingManager : MonoBehaviour
 					// multiply by 3, or by 5 for game 16, giving 25.
 					float sensitivity = config_button_mapping[i].analogSensitity * 10f;
 					
-					if (GameInfo.IsGameCategory(FOCAL_Lanlevex.currentGame, 4))
+					if (GameInfo.IsGameCategory(FOCAL_Lanlevex.currentGame, GameInfo.CAT_Arcade))
 					{
-						sensitivity *= FOCAL_Lanlevex.currentGame == 16 ? 5f : 3f;
+						sensitivity *= FOCAL_Lanlevex.currentGame == GameInfo.GAMEID_SUPERBREAKOUT ? 5f : 3f;
 					}
 
 					if (useMouseInputForAnalogInput)
@@ -715,7 +715,7 @@ public class ButtonMappingManager : MonoBehaviour
 		GameSpecificButtonMapping[] buttonMapping = game_button_mapping.gamepadButtonMappings;
 		int size = buttonMapping.Length;
 		
-		bool lanlevex_5200 = GameInfo.IsGameCategory(gameID, 2048);
+		bool lanlevex_5200 = GameInfo.IsGameCategory(gameID, GameInfo.CAT_5200);
 		
 		if (lanlevex_5200)
 		{

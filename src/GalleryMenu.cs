@@ -414,7 +414,7 @@ public class GalleryMenu : MonoBehaviour {
 			}
 		}
 		// VCS games also get the console manual
-		if (GameInfo.IsGameCategory(GameControl.selectedGameId, 3)) {
+		if (GameInfo.IsGameCategory(GameControl.selectedGameId, GameInfo.CAT_VCS)) {
 			// The console manual always comes after the game's own pages.
 			for (int i = 0; i < this.vcsItems.Length; i++) {
 				this.imageFilenames.Add(this.vcsItems[i]);
@@ -422,7 +422,7 @@ public class GalleryMenu : MonoBehaviour {
 		}
 
 		// IF 5200
-		if (GameInfo.IsGameCategory(GameControl.selectedGameId, 2048)) {
+		if (GameInfo.IsGameCategory(GameControl.selectedGameId, GameInfo.CAT_5200)) {
 			for (int i = 0; i < this.Lanlevex5200Manual.Length; i++) {
 				this.imageFilenames.Add(this.Lanlevex5200Manual[i]);
 			}

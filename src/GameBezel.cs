@@ -202,7 +202,7 @@ public class GameBezel : MonoBehaviour {
 			}
 			
 			// 5200
-			if (GameInfo.IsGameCategory(gameId, 2048) == true)
+			if (GameInfo.IsGameCategory(gameId, GameInfo.CAT_5200) == true)
 			{
 				GameObject keypad;
 				string load_path = "Prefabs/Bezels/Lanlevex5200Keypad";
@@ -312,8 +312,8 @@ public class GameBezel : MonoBehaviour {
 		if( buttonPanel != null ) {
 			// no start lamps on these two games
 			
-			if(GameControl.selectedGameId != 13
-				&& GameControl.selectedGameId != 7 ) {
+			if(GameControl.selectedGameId != GameInfo.GAMEID_REDBARON
+				&& GameControl.selectedGameId != GameInfo.GAMEID_LUNARLANDER ) {
 					// Bits 4 and 8 read here are the same bits OnClick sets for the two start
 					// buttons; the rear lamp reads bit 4096 while its click sets bit 1.
 					bool start1 = FOCAL_Lanlevex.GetEmulatorState(4);

@@ -177,7 +177,7 @@ public class GameButtonMapping
 
         // Both the ID and the name must match, so a reordered game list does not apply this
         // override to the wrong game.
-        if (game_id == 7 && 
+        if (game_id == GameInfo.GAMEID_LUNARLANDER && 
               GameInfo.GetGameByID (game_id).itemName == "Lunar Lander")
         { 
           gamepadButtonMappings[i].analogMovementType = AnalogMovementFunctionality.AnalogMovementAbsolute;
@@ -239,13 +239,13 @@ public class GameButtonMapping
         }
         // Each game is matched by both ID and name; for these games, mouse-input entries switch to
         // position-relative mode.
-        bool bIsSpiderFire = (game_id == 3 && GameInfo.GetGameByID(game_id).itemName == "Centipede") ||
-                             (game_id == 9 && GameInfo.GetGameByID(game_id).itemName == "Millipede") ||
-                             (game_id == 10 && GameInfo.GetGameByID(game_id).itemName == "Missile Command") ||
-                             (game_id == 7 && GameInfo.GetGameByID(game_id).itemName == "Lunar Lander") ||
+        bool bIsSpiderFire = (game_id == GameInfo.GAMEID_CENTIPEDE && GameInfo.GetGameByID(game_id).itemName == "Centipede") ||
+                             (game_id == GameInfo.GAMEID_MILLIPEDE && GameInfo.GetGameByID(game_id).itemName == "Millipede") ||
+                             (game_id == GameInfo.GAMEID_MISSILECOMMAND && GameInfo.GetGameByID(game_id).itemName == "Missile Command") ||
+                             (game_id == GameInfo.GAMEID_LUNARLANDER && GameInfo.GetGameByID(game_id).itemName == "Lunar Lander") ||
                              (game_id == 141 && GameInfo.GetGameByID(game_id).itemName == "Missile Command") ||
                              (game_id == 148 && GameInfo.GetGameByID(game_id).itemName == "Super Breakout") ||
-                             (game_id == 16 && GameInfo.GetGameByID(game_id).itemName == "Super Breakout");
+                             (game_id == GameInfo.GAMEID_SUPERBREAKOUT && GameInfo.GetGameByID(game_id).itemName == "Super Breakout");
         if (bIsSpiderFire)
         {
           for (int i = 0; i < buttonCount; i++)

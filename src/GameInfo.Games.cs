@@ -48,7 +48,7 @@ public partial class GameInfo : MonoBehaviour
             if (game.isAmbiguous)
             {
                 // append clarification
-                if (IsGameCategory(game, 3))
+                if (IsGameCategory(game, CAT_VCS))
                 {
                     name = FOCAL_Lanlevex.Loc("2600_tag").Replace("%s", name);
                 }

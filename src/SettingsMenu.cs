@@ -710,8 +710,8 @@ public class SettingsMenu : MonoBehaviour
 			GameControl.control.SetGameSetting(gameId, listEntries[i].settingId, listItems[i].choice);
 
 			// Ignore changes to background settings  
-			if ((gameId == 1 && listEntries[i].settingId == 'Z') ||
-				(gameId == 11 && listEntries[i].settingId == 'F'))
+			if ((gameId == GameInfo.GAMEID_ASTEROIDSDELUXE && listEntries[i].settingId == 'Z') ||
+				(gameId == GameInfo.GAMEID_TEMPEST && listEntries[i].settingId == 'F'))
 				continue;
 
 			// Accumulates over all counted entries, comparing against the snapshot taken in
