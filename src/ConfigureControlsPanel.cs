@@ -131,7 +131,7 @@ public class ConfigureControlsPanel : MonoBehaviour
 
 			//Get the four corners of the scroll panels view board viewing window
 			Vector3[] inputPanel_corners = new Vector3[4];
-			RectTransform inputPanelTran = (RectTransform)this.transform as RectTransform;
+			RectTransform inputPanelTran = this.transform as RectTransform;
 			inputPanelTran.GetWorldCorners(inputPanel_corners);
 
 			//Top of the scroll panel view window is the top left corner

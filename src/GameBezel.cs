@@ -177,7 +177,7 @@ public class GameBezel : MonoBehaviour {
 						// Passing false keeps the prefab's local layout instead of preserving its
 						// world position under the canvas.
 						bezel.transform.SetParent(canvas.transform, false);
-						buttonPanel = bezel.GetComponent<ButtonPanel>() as ButtonPanel;
+						buttonPanel = bezel.GetComponent<ButtonPanel>();
 						if( buttonPanel == null ) {
 							// The panel may sit on the bezel root or on a child; the root is tried
 							// first.

@@ -927,7 +927,7 @@ public class GameControl : MonoBehaviour {
             case OptionId.LastSelectedArcadeGame: gameData.gameOptions.lastSelectedArcadeGame = value; break;
             case OptionId.LastSelectedConsoleGame: gameData.gameOptions.lastSelectedConsoleGame = value; break;
             // Any non-zero value turns flicker filtering on.
-            case OptionId.Flicker: gameData.gameOptions.isFlickerFlitered = (value == 0) ? false : true; break;
+            case OptionId.Flicker: gameData.gameOptions.isFlickerFlitered = value != 0; break;
             case OptionId.LastSelected5200ConsoleGame: gameData.gameOptions.lastSelected5200ConsoleGame = value; break;
 
             case OptionId.Lanlevex5200_HideTitleScreenSetting: gameData.gameOptions.lanlevex5200_TitleScreenChoice = value; break;

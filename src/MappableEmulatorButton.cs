@@ -342,7 +342,7 @@ public class MappableEmulatorButton : MonoBehaviour
         {
             if (buttonInfo.Remappable)
             {
-                bool is_mouse_input_type = (buttonInfo.emulatorButtonType == ButtonInfo.EmulatorButtonType.EMULATOR_BUTTON_USE_MOUSE_INPUT) ? true : false;
+                bool is_mouse_input_type = buttonInfo.emulatorButtonType == ButtonInfo.EmulatorButtonType.EMULATOR_BUTTON_USE_MOUSE_INPUT;
 
                 // In mouse config, a mouse-input entry is not rebound to a key. A click cycles its
                 // mouse mode instead.

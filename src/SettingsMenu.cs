@@ -395,7 +395,7 @@ public class SettingsMenu : MonoBehaviour
 
 		// A gameId missing from gameSettings returns false even though qualifies is still true.
 		// Unknown games never qualify.
-		return (qualifies && gameFound) ? true : false;
+		return qualifies && gameFound;
 	}
 
 	/// <summary>
