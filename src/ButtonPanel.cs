@@ -913,7 +913,7 @@ public class ButtonPanel : MonoBehaviour
 
     void OnClick (string buttonName)
     {
-        int gameId = -1;
+        int ordinal = -1;
         // Strips a ":sub" suffix to find the owning button. Disabled owners send no callback at
         // all.
         string revisedButtonName = buttonName.Split(':')[0];
@@ -926,14 +926,14 @@ public class ButtonPanel : MonoBehaviour
                 notifyCallback = callback;
                 // The value reported is the ordinal. A button skipped by the nav order reports
                 // -10.
-                gameId = buttons[i].ordinalPosition;
+                ordinal = buttons[i].ordinalPosition;
                 break;
             }
         }
 
         if (notifyCallback != null)
         {
-            notifyCallback(buttonName, gameId);
+            notifyCallback(buttonName, ordinal);
         }
     }
 
