@@ -2642,8 +2642,13 @@ public class MappableEmulatorButton : MonoBehaviour
             buttonMapping.useMouseInputForAnalogInput = false;
 
             buttonMapping.analogSensitity = 0.5f;
-            // The default whole-device binding is the left stick.
-            buttonMapping.gamepadAnalogInputType = Controls.GamepadAnalogMultiAxisInput.LeftThumbStick;
+            // The whole-device binding goes back to the one the game's defaults give this entry:
+            // a stick, a trigger, or none for a digital entry.
+            GameButtonMapping default_mapping = new GameButtonMapping(gameID, playerID);
+            GameSpecificButtonMapping[] default_buttons = currentConfig == Controls.ControlConfig.gamePadConfig ? default_mapping.gamepadButtonMappings :
+                (currentConfig == Controls.ControlConfig.keyboardConfig ? default_mapping.keyboardButtonMappings : default_mapping.mouseButtonMappings);
+            buttonMapping.gamepadAnalogInputType = System.Array.Find(default_buttons, m => m.emulatorButtonID == buttonMapping.emulatorButtonID &&
+                m.emulatorButtonType == buttonMapping.emulatorButtonType).gamepadAnalogInputType;
 
             if (sensitivityScript != null)
             {

@@ -112,6 +112,11 @@ public class ControlsTests
         Assert.Contains("1P START\n1P START\n1\n2P START", defaults);
         Assert.Contains("ROTATE RIGHT\nROTATE RIGHT\nFIRE", defaults);
         Assert.Contains("1P START\n1P START\n1\n2P START", Type("Escape,Return"));
+        // On the gamepad tab each entry gets its own device back: Sprint 2's GAS its trigger, a gear none.
+        Assert.Contains("CONTROLS: Sprint 2", Type("Escape,Escape,UpArrow,S,S," + ToControls + ",LeftArrow,X"));
+        GameSpecificButtonMapping[] sprint = Mapping(0, 15).gamepadButtonMappings;
+        Assert.Equal(Controls.GamepadAnalogMultiAxisInput.RightTrigger, Find(sprint, 32).gamepadAnalogInputType);
+        Assert.Equal(Controls.GamepadAnalogMultiAxisInput.InvalidDevice, Find(sprint, 1).gamepadAnalogInputType);
     }
 
     [Fact]
