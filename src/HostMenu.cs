@@ -205,7 +205,7 @@ public class HostMenu : MonoBehaviour
 		listButtonPanel.SetPersistentHighlight(true);
 		listButtonPanel.SetCallback(OnClick);
 		listButtonPanel.TrackCanvasGroup(listMenuObject.GetComponent<CanvasGroup>());
-		// If the current game has no multiplayer, nothing is preselected.
+		// If the current game has no multiplayer, the first game of the list is preselected.
 		listButtonPanel.SelectButton(GameInfo.GameSupportsMultiplayer(GameControl.selectedGameId) ? selectedButtonName : string.Empty);
 		listButtonPanel.SetEnable(true);
 	}
